@@ -162,7 +162,8 @@ namespace Integradora.BelviRix
         {
             Aprovado,
             Bloqueado,
-            Pendente
+            Pendente,
+            Novo
         }
 
         public enum StatusPedido
