@@ -1423,7 +1423,7 @@ namespace Integradora.WebService
             if (!string.IsNullOrEmpty(CNPJCliente))
             {
                 CNPJCliente = Numbers.OnlyNumbers(CNPJCliente);
-                filtro += string.Format(" AND A.CNPJ_CPF = '{0}'", CNPJCliente);
+                filtro += string.Format(" AND A.{0} = '{1}'", GetUsaMedicamento() ? "CNPJ" : "CNPJ_CPF", CNPJCliente);
             }
 
             if (GetUsaMedicamento())
