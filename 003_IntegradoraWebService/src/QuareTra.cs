@@ -732,7 +732,7 @@ namespace Integradora.WebService
                             // If the order reached the ERP, its number and sales rep are returned.
                             // If not, the staging row's observation is returned as the message.
                             var pedidoGalvovio =
-                                    ListaPedido.Listar(string.Format("NUMPEDCLI = '{0}'", cabecalho.Numpedcli)).FirstOrDefault();
+                                    ListaPedido.Listar(string.Format("PCPEDC.NUMPEDCLI = '{0}'", cabecalho.Numpedcli)).FirstOrDefault();
                             if (pedidoGalvovio != null)
                             {
                                 retorno.CodigoRCA = pedidoGalvovio.Codvendedor.ToString();
@@ -1014,7 +1014,7 @@ namespace Integradora.WebService
                                 // An order that was imported is looked up by the client-side order
                                 // number, and its ERP number and rep are returned.
                                 var pedidoGalvovio =
-                                      ListaPedido.Listar("NUMPEDCLI = '" + cabecalho.Numpedcli + "'").FirstOrDefault();
+                                      ListaPedido.Listar("PCPEDC.NUMPEDCLI = '" + cabecalho.Numpedcli + "'").FirstOrDefault();
 
                                 if (pedidoGalvovio != null)
                                 {
