@@ -928,6 +928,7 @@ namespace Integradora.WebService
                                 // The method stops here with no new rows.
                                 if (PCPedctemp.Existe(filtro.ToString() + "AND IMPORTADO = 'S' "))
                                 {
+                                    retorno.Sucesso = false;
                                     retorno.Mensagem = "Pedido já existe no ERP!";
                                     GerarLog("InserirPedido", retorno.Mensagem);
                                     return retorno;
