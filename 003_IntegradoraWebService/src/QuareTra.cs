@@ -945,6 +945,18 @@ namespace Integradora.WebService
                                         GerarLog("InserirPedido", retorno.Mensagem);
                                         return retorno;
                                     }
+
+                                    // Its staged items go too, or the import would add them to
+                                    // the new copy (it takes every item of the NUMPEDWEB).
+                                    using (OracleConnection conn = new Oracle(BancoDados.OracleObjeto.GetStringConnection()).GetConnection())
+                                    using (OracleCommand command = conn.CreateCommand())
+                                    {
+                                        command.CommandText = "DELETE FROM PCPEDITEMP WHERE NUMPEDWEB = :numpedweb AND INTEGRADORA = :integradora";
+                                        command.Parameters.Add("numpedweb", OracleType.Number).Value = cabecalho.Numpedweb;
+                                        command.Parameters.Add("integradora", OracleType.Number).Value = cabecalho.Integradora;
+                                        conn.Open();
+                                        command.ExecuteNonQuery();
+                                    }
                                 }
 
                                 // The header is written before any item. The loop stops at the
