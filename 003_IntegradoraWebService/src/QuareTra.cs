@@ -732,7 +732,7 @@ namespace Integradora.WebService
                             // If the order reached the ERP, its number and sales rep are returned.
                             // If not, the staging row's observation is returned as the message.
                             var pedidoGalvovio =
-                                    ListaPedido.Listar(string.Format("NUMPEDCLI = '{0}'", cabecalho.Numpedcli)).FirstOrDefault();
+                                    ListaPedido.Listar(string.Format("PCPEDC.NUMPEDCLI = '{0}'", cabecalho.Numpedcli)).FirstOrDefault();
                             if (pedidoGalvovio != null)
                             {
                                 retorno.CodigoRCA = pedidoGalvovio.Codvendedor.ToString();
@@ -928,6 +928,7 @@ namespace Integradora.WebService
                                 // The method stops here with no new rows.
                                 if (PCPedctemp.Existe(filtro.ToString() + "AND IMPORTADO = 'S' "))
                                 {
+                                    retorno.Sucesso = false;
                                     retorno.Mensagem = "Pedido já existe no ERP!";
                                     GerarLog("InserirPedido", retorno.Mensagem);
                                     return retorno;
@@ -943,6 +944,18 @@ namespace Integradora.WebService
                                         retorno.Mensagem = "Erro ao excluir pedido!";
                                         GerarLog("InserirPedido", retorno.Mensagem);
                                         return retorno;
+                                    }
+
+                                    // Its staged items go too, or the import would add them to
+                                    // the new copy (it takes every item of the NUMPEDWEB).
+                                    using (OracleConnection conn = new Oracle(BancoDados.OracleObjeto.GetStringConnection()).GetConnection())
+                                    using (OracleCommand command = conn.CreateCommand())
+                                    {
+                                        command.CommandText = "DELETE FROM PCPEDITEMP WHERE NUMPEDWEB = :numpedweb AND INTEGRADORA = :integradora";
+                                        command.Parameters.Add("numpedweb", OracleType.Number).Value = cabecalho.Numpedweb;
+                                        command.Parameters.Add("integradora", OracleType.Number).Value = cabecalho.Integradora;
+                                        conn.Open();
+                                        command.ExecuteNonQuery();
                                     }
                                 }
 
@@ -1014,7 +1027,7 @@ namespace Integradora.WebService
                                 // An order that was imported is looked up by the client-side order
                                 // number, and its ERP number and rep are returned.
                                 var pedidoGalvovio =
-                                      ListaPedido.Listar("NUMPEDCLI = '" + cabecalho.Numpedcli + "'").FirstOrDefault();
+                                      ListaPedido.Listar("PCPEDC.NUMPEDCLI = '" + cabecalho.Numpedcli + "'").FirstOrDefault();
 
                                 if (pedidoGalvovio != null)
                                 {
