@@ -8,6 +8,7 @@ namespace Integradora.WebService
     [XmlSerializerFormat]
     public interface ICustomerServices
     {
+        [XmlSerializerFormat]
         [System.ServiceModel.OperationContract(Name="notifyCustomerCreation", Action ="notifyCustomerCreation", ReplyAction ="notifyCustomerCreation")]
         global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse1 ReceberCliente(global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationRequest1 notifyCustomerCreationRequest);
     }

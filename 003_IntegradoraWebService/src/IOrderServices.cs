@@ -9,6 +9,7 @@ namespace Integradora.WebService
     [XmlSerializerFormat]
     public interface IOrderServices
     {
+        [XmlSerializerFormat]
         [System.ServiceModel.OperationContract(Name="integrateOrder", Action = "integrateOrder",  ReplyAction ="integrateOrder")]
         [System.Security.Permissions.PrincipalPermissionAttribute(SecurityAction.Demand, Role = "Administrator")]
         global::Integradora.BelviRix.OrderServices.integrateOrderResponse1 ReceberPedido(global::Integradora.BelviRix.OrderServices.integrateOrderRequest1 integrateOrderRequest);

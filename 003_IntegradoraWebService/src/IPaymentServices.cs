@@ -8,6 +8,7 @@ namespace Integradora.WebService
     [XmlSerializerFormat]
 	public interface IPaymentServices
     {
+        [XmlSerializerFormat]
         [System.ServiceModel.OperationContract(Name="confirmPayment", Action ="confirmPayment", ReplyAction = "confirmPayment")]
         global::Integradora.BelviRix.PaymentServices.confirmPaymentResponse1 ConfirmarPagamento(global::Integradora.BelviRix.PaymentServices.confirmPaymentRequest1 confirmPaymentRequest);
     }

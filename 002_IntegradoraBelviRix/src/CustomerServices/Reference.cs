@@ -923,6 +923,7 @@ namespace Integradora.BelviRix.CustomerServices {
     public partial class notifyCustomerCreationRequest1 {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.accurate.com/acec/CustomerServices", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.accurate.com/acec/CustomerServices")]
         public Integradora.BelviRix.CustomerServices.notifyCustomerCreationRequest notifyCustomerCreationRequest;
         
         public notifyCustomerCreationRequest1() {
@@ -940,6 +941,7 @@ namespace Integradora.BelviRix.CustomerServices {
     public partial class notifyCustomerCreationResponse1 {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.accurate.com/acec/CustomerServices", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.accurate.com/acec/CustomerServices")]
         public Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse notifyCustomerCreationResponse;
         
         public notifyCustomerCreationResponse1() {

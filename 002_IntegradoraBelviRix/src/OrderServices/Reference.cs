@@ -980,6 +980,7 @@ namespace Integradora.BelviRix.OrderServices {
     public partial class integrateOrderRequest1 {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.accurate.com/acec/AcecBOSOAIntegration/BOOrderIntegration", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.accurate.com/acec/AcecBOSOAIntegration/BOOrderIntegration")]
         public Integradora.BelviRix.OrderServices.integrateOrderRequest integrateOrderRequest;
         
         public integrateOrderRequest1() {
@@ -997,6 +998,7 @@ namespace Integradora.BelviRix.OrderServices {
     public partial class integrateOrderResponse1 {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.accurate.com/acec/AcecBOSOAIntegration/BOOrderIntegration", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.accurate.com/acec/AcecBOSOAIntegration/BOOrderIntegration")]
         public Integradora.BelviRix.OrderServices.integrateOrderResponse integrateOrderResponse;
         
         public integrateOrderResponse1() {

@@ -78,6 +78,7 @@ namespace Integradora.BelviRix.PaymentServices {
     public partial class confirmPaymentRequest1 {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.accurate.com/acec/PaymentServices", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.accurate.com/acec/PaymentServices")]
         public Integradora.BelviRix.PaymentServices.confirmPaymentRequest confirmPaymentRequest;
         
         public confirmPaymentRequest1() {
@@ -95,6 +96,7 @@ namespace Integradora.BelviRix.PaymentServices {
     public partial class confirmPaymentResponse1 {
         
         [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://www.accurate.com/acec/PaymentServices", Order=0)]
+        [System.Xml.Serialization.XmlElementAttribute(Namespace="http://www.accurate.com/acec/PaymentServices")]
         public Integradora.BelviRix.PaymentServices.confirmPaymentResponse confirmPaymentResponse;
         
         public confirmPaymentResponse1() {
