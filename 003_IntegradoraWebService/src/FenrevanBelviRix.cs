@@ -10,7 +10,7 @@ namespace Integradora.WebService
     {
         public static string ObterFilial()
         {
-            string autorizacao = System.Web.HttpContext.Current.Request.Headers.Get("Authorization");
+            string autorizacao = System.Web.HttpContext.Current != null ? System.Web.HttpContext.Current.Request.Headers.Get("Authorization") : System.ServiceModel.Web.WebOperationContext.Current.IncomingRequest.Headers.Get("Authorization");
 
             if (String.IsNullOrEmpty(autorizacao))
             {
