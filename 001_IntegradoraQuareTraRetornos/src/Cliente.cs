@@ -366,7 +366,7 @@ namespace Integradora.QuareTra.Retornos
             Persistencia db = new Persistencia(OracleObjeto.GetStringConnection());
             // A where of exactly "1=1" means no filter, and only that case uses the stored credit
             // limit.
-            return db.ListarPaginacao<Cliente>(GetSelect(where == "1=1"), where, 0, 0);
+            return db.ListarPaginacao<Cliente>(GetSelect(where == "1=1"), where, numeroPagina, qtdRegistro);
         }
 
         /// <summary>

@@ -150,6 +150,7 @@ namespace Integradora.QuareTra.Retornos
                                    , PCCLIENT
                                WHERE (VIEW_OL_CONDVENDA.CODSISTEMA    = 'QUARETRA')
                                  AND (VIEW_OL_CONDVENDACLI.CODSISTEMA = VIEW_OL_CONDVENDA.CODSISTEMA)
+                                 AND (VIEW_OL_CONDVENDACLI.CODCONDICAOVENDA = VIEW_OL_CONDVENDA.CODCONDICAOVENDA)
                                  AND (VIEW_OL_CLIENTE.CODSISTEMA      = VIEW_OL_CONDVENDACLI.CODSISTEMA)
                                  AND (VIEW_OL_CLIENTE.CODCLI          = VIEW_OL_CONDVENDACLI.CODCLI)
                                  AND (VIEW_OL_CLIENTE.CODCLI          = PCCLIENT.CODCLI)

@@ -118,7 +118,7 @@ namespace Integradora.QuareTra.Retornos
             // CODIGOFILIAL.
             string select = @"SELECT A.*                                                                                            
                                 FROM (SELECT TO_CHAR(PCPRODUT.CODAUXILIAR) CODBARRAEAN                                                      
-                                           , ROUND(GREATEST((PKG_ESTOQUE.ESTOQUE_DISPONIVEL(PCEST.CODPROD, PCEST.CODFILIAL,NULL, TRUNC(SYSDATE))))) ESTOQUEATUAL
+                                           , ROUND(GREATEST((PKG_ESTOQUE.ESTOQUE_DISPONIVEL(PCEST.CODPROD, PCEST.CODFILIAL,NULL, TRUNC(SYSDATE))), 0)) ESTOQUEATUAL
                                            , PCFILIAL.CODIGO CODIGOFILIAL
                                            , REGEXP_REPLACE(PCFILIAL.CGC, '[^0-9]', '') CNPJ_FILIAL
                                            , PCFILIAL.RAZAOSOCIAL

@@ -90,7 +90,7 @@ namespace Integradora.QuareTra.Retornos
 
         /// <summary>
         /// Only digits arrive here, since the select strips punctuation: "12.345.678/0001-90"
-        /// becomes "12345678000190". Both selects alias this column CNPJ_FILIAL.
+        /// becomes "12345678000190". Both selects alias this column CNPJFILIAL.
         /// </summary>
         [XmlElement(ElementName = "CNPJFILIAL", DataType = "VARCHAR2", IsNullable = true)]
         [DataObjectField(false, false, true, 20)]
@@ -503,7 +503,7 @@ namespace Integradora.QuareTra.Retornos
             // product's first or second code respectively, and are otherwise empty.
             string select =
                 @" SELECT 'N' USAMEDICAMENTO,
-                REGEXP_REPLACE(PCFILIAL.CGC, '[^0-9]', '') CNPJ_FILIAL,
+                REGEXP_REPLACE(PCFILIAL.CGC, '[^0-9]', '') CNPJFILIAL,
                 PCPEDC.CODFILIAL, 
                 REGEXP_REPLACE(PCCLIENT.CGCENT, '[^0-9]', '') CNPJCPFCLI, 
                 PCPEDC.ROWID OID,
@@ -559,6 +559,7 @@ namespace Integradora.QuareTra.Retornos
                  AND PCPEDI.CODPROD = PCPRODUT.CODPROD
                  AND PCPEDCTEMP.NUMPEDCLI = PCPEDC.NUMPEDCLI
                  AND PCCORTEI.NUMPED(+) = PCPEDC.NUMPED 
+                 AND PCCORTEI.CODPROD(+) = PCPEDI.CODPROD
                  AND PCPEDCTEMP.INTEGRADORA = 9";
             return select;
         }
@@ -575,7 +576,7 @@ namespace Integradora.QuareTra.Retornos
                                    , PCRETCOPERLOG.NUMPED
                                    , PCPEDC.NUMPEDCLI
                                    , PCRETCOPERLOG.ROWID OID
-                                   , REGEXP_REPLACE(PCRETCOPERLOG.CGCFILIAL, '[^0-9]', '') CNPJ_FILIAL
+                                   , REGEXP_REPLACE(PCRETCOPERLOG.CGCFILIAL, '[^0-9]', '') CNPJFILIAL
                                    , PCRETCOPERLOG.SITATEND
                                    , PCRETCOPERLOG.QTUNIDATEND
                                    , PCRETCOPERLOG.QTUNIDNAOATEND

@@ -231,7 +231,7 @@ namespace Integradora.QuareTra.Retornos
             string str = @"SELECT NVL(PCPEDC.CODFILIALNF, PCPEDC.CODFILIAL) CODFILIAL
                                    , PCPEDC.NUMPEDCLI NUMPEDCLI
                                    , TO_CHAR(PCPEDC.NUMPED) NUMPEDIDO
-                                   , REGEXP_REPLACE(PCFILIAL.CGC, '[^0-9]', '') CNPJ_FILIAL --CNPJ/CPF DA FILIAL, SEM FORMATAçãO                           
+                                   , REGEXP_REPLACE(PCFILIAL.CGC, '[^0-9]', '') CNPJFILIAL --CNPJ/CPF DA FILIAL, SEM FORMATAçãO                           
                                    , PCPEDC.CODCLI CODCLIENTE
                                    , PCPEDC.CONDVENDA
                                    , PCPEDC.CODUSUR CODVENDEDOR

@@ -255,8 +255,7 @@ namespace Integradora.QuareTra.Retornos
             // Three UNION ALL branches build client and plan pairs. Plans linked to the client's
             // billing code come from PCCOBPLPAG. Plans assigned to the client directly come from
             // PCPLPAGCLI. The third branch covers clients whose billing code has no PCCOBPLPAG
-            // link at all. UNION ALL keeps duplicates, so a plan reached by both of the first two
-            // branches appears twice.
+            // link at all. The second branch leaves out the plans that the first already lists.
             string sql =
                 @"SELECT A.*                                                               
                                 FROM (SELECT PCCLIENT.CODCLI                                            
@@ -313,16 +312,14 @@ namespace Integradora.QuareTra.Retornos
                                               END QTPARCELAS                                           
                                            , PCPLPAG.ROWID OID                                          
                                            , DECODE(PCPLPAG.TIPOPRAZO, 'N', 'N', 'S') PARCELAFIXA 
-                                       , PCCOBPLPAG.CODCOB CODCOBRANCA
+                                       , PCCLIENT.CODCOB CODCOBRANCA
                                         FROM PCCLIENT                                                   
                                            , PCPLPAGCLI                                                 
                                            , PCPLPAG                                                    
-                                           , PCCOBPLPAG                                                
-                                       WHERE PCCLIENT.CODCOB = PCCOBPLPAG.CODCOB
+                                       WHERE NOT EXISTS (SELECT 1 FROM PCCOBPLPAG WHERE PCCOBPLPAG.CODCOB = PCCLIENT.CODCOB AND PCCOBPLPAG.CODPLPAG = PCPLPAG.CODPLPAG)
                                          AND PCCLIENT.CODCLI = PCPLPAGCLI.CODCLI                        
                                          AND NVL(PCPLPAG.STATUS,'A') = 'A'
                                          AND PCPLPAGCLI.CODPLPAG = PCPLPAG.CODPLPAG                     
-                                         AND PCCOBPLPAG.CODPLPAG = PCPLPAG.CODPLPAG
                                          AND PCCLIENT.DTEXCLUSAO IS NULL                                
                                          AND PCCLIENT.CGCENT IS NOT NULL
                                       UNION ALL

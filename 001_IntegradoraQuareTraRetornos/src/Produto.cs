@@ -248,7 +248,7 @@ namespace Integradora.QuareTra.Retornos
                                                       THEN 'S'                                                               
                                                       ELSE 'N'                                                               
                                                  END ATIVO                                                                     
-                                               , NVL(PCPRODUT.QTUNIT,1) QTUNIT                                                 
+                                               , NVL(PCPRODUT.QTUNIT,1) QTUNITCX                                                 
                                                , TRUNC(GREATEST(PCPRODUT.DTCADASTRO, PCPRODUT.DTULTALTER)) DTULTIMAMODIFICACAO 
                                             FROM PCPRODUT                                                                      
                                                , PCDEPTO                                                                       

@@ -406,7 +406,7 @@ namespace Integradora.QuareTra.Retornos
                                    "              , PCFORNEC.FORNECEDOR NOMEFABRICANTE                                                               \r\n" +
                                    "              , PCPRECOPROM.ROWID OID \r\n" +
                                    "              , PCPRECOPROM.VLST                                                                      \r\n" +
-                                   "              , PCPRECOPROM.CODPRECOPROM                                                              \r\n" +
+                                   "              , PCPRECOPROM.CODPRECOPROM CODPROMOCAO                                                  \r\n" +
                                    "              , PCPRECOPROM.PRECOFIXO PRECOFINAL                                                      \r\n" +
                                    "              , PCPRECOPROM.PRECOFIXO PRECOMINIMO                                                      \r\n" +
                                    "              ,0 DESCONTOPROMOCIONAL                                                                   \r\n" +
@@ -430,6 +430,7 @@ namespace Integradora.QuareTra.Retornos
                                    "            AND PCCLIENT.DTEXCLUSAO IS NULL                                                             \r\n" +
                                    "            AND NVL(PCPRECOPROM.CODCLI, PCCLIENT.CODCLI) = PCCLIENT.CODCLI                              \r\n" +
                                    "            AND NVL(PCPRECOPROM.CODPRACA, PCCLIENT.CODPRACA) = PCCLIENT.CODPRACA   \r\n" +
+                                   "            AND PCFILIAL.CODIGO = NVL(PCCLIENT.CODFILIALNF, PCFILIAL.CODIGO)                         \r\n" +
                                    "            AND PCPRODUT.CODAUXILIAR IS NOT NULL                                              \r\n" +
                                    "            AND PCPRODUT.DTEXCLUSAO IS NULL \r\n" +           
                                    "            AND NVL(PCPRODUT.OBS,'X') <> 'PV'                                                                       \r\n" +

@@ -322,6 +322,7 @@ public static String GetSelectMedicamento()
                                        AND VIEW_OL_CONDVENDACLI.CODSISTEMA = VIEW_OL_CONDVENDAPROD.CODSISTEMA --MOD23
                                        AND VIEW_OL_CONDVENDACLI.CODCONDICAOVENDA = VIEW_OL_CONDVENDAPROD.CODCONDICAOVENDA --MOD23
                                        AND VIEW_OL_CONDVENDACLI.CODCLI = PCCLIENT.CODCLI --MOD23
+                                       AND VIEW_OL_CONDVENDACLI.CODPLPAG = PCPLPAG.CODPLPAG
                                        AND VIEW_OL_CONDVENDAPROD.CODCONDICAOVENDA = PCCONDICAOVENDA.CODCONDICAOVENDA --MOD23                                       
                                        AND (NVL(VIEW_OL_CONDVENDAPROD.PRECO,0) > 0) --MOD23
                                     ) A                                                                                            

@@ -169,9 +169,10 @@ CREATE TABLE PCCONSUM (
 );
 
 CREATE TABLE PCCORTEI (
-    MOTIVO varchar,
-    NUMPED numeric,
-    ROWID  text NOT NULL DEFAULT erp_rowid() UNIQUE
+    CODPROD numeric,
+    MOTIVO  varchar,
+    NUMPED  numeric,
+    ROWID   text NOT NULL DEFAULT erp_rowid() UNIQUE
 );
 
 CREATE TABLE PCDEPTO (

@@ -39,6 +39,7 @@ namespace Integradora.Tests
                 "INSERT INTO PCCOB (CODCOB, NIVELVENDA, PRAZOMAXIMOVENDA) VALUES ('81', 1, 60)",
                 "INSERT INTO PCCOBPLPAG (CODCOB, CODPLPAG) VALUES ('81', 8101)",
                 "INSERT INTO PCPLPAG (CODPLPAG, DESCRICAO, NUMDIAS, NUMPARCELAS, NUMPR, TIPOPRAZO, STATUS, VLMINPEDIDO) VALUES (8101, 'PLANO 8101', 30, 2, 2, 'N', 'A', 150)",
+                "INSERT INTO PCPLPAG (CODPLPAG, DESCRICAO, NUMDIAS, NUMPARCELAS, STATUS) VALUES (8102, 'PLANO 8102', 90, 3, 'A')",
                 "INSERT INTO PCPLPAGCLI (CODCLI, CODCONDICAOVENDA, CODPLPAG) VALUES (8101, 81, 8101)",
                 "INSERT INTO PCPLPAGCLI (CODCLI, CODCONDICAOVENDA, CODPLPAG) VALUES (8102, 82, 8101)",
                 "INSERT INTO PCCONDICAOVENDA (CODCONDICAOVENDA, DESCRICAO, DTVALIDINICIAL, DTVALIDFINAL) VALUES (81, 'CONDICAO 81', TO_DATE('01/01/2020', 'DD/MM/YYYY'), TO_DATE('31/12/2099', 'DD/MM/YYYY'))",
@@ -47,6 +48,7 @@ namespace Integradora.Tests
                 "INSERT INTO PCPRODUT (CODPROD, CODAUXILIAR, CODEPTO, CODSEC, CODFORNEC, DESCRICAO, DTCADASTRO, DTULTALTER) VALUES (8102, 7898100000028, 81, 81, 81, 'PRODUTO 8102', TO_DATE('01/01/2020', 'DD/MM/YYYY'), TO_DATE('01/01/2020', 'DD/MM/YYYY'))",
                 "INSERT INTO PCEST (CODFILIAL, CODPROD, QTESTGER, QTRESERV, QTBLOQUEADA) VALUES ('81', 8101, 100, 10, 5)",
                 "INSERT INTO PCEST (CODFILIAL, CODPROD, QTESTGER) VALUES ('82', 8101, 40)",
+                "INSERT INTO PCEST (CODFILIAL, CODPROD, QTESTGER, QTRESERV) VALUES ('82', 8102, 0, 5)",
                 "INSERT INTO PCTABPR (CODPROD, NUMREGIAO, PVENDA1, PVENDA2, VLST) VALUES (8101, 81, 10, 9.2, 1.5)",
                 "INSERT INTO PCTABPR (CODPROD, NUMREGIAO, PVENDA1, PVENDA2, VLST) VALUES (8101, 82, 12, 11, 1.8)",
                 "INSERT INTO PCDESCONTO (CODCONDICAOVENDA, CODFILIAL, CODPROD, CODPROMOCAOMED, NUMREGIAO, TIPOPROMOCAO, PERCDESC, PERCDESCFIN, PERCBONIFICVENDA, VLST) VALUES (81, '81', 8101, 81, 81, 'D', 10, 2, 1, 0.5)",
@@ -61,7 +63,8 @@ namespace Integradora.Tests
                 "INSERT INTO PCPEDCTEMP (NUMPED, NUMPEDCLI, INTEGRADORA, NUMITENS, CODFILIAL, CODCLI) VALUES (810002, 'O''81', 9, 1, '81', 8101)",
                 "INSERT INTO PCPEDI (NUMPED, NUMSEQ, CODPROD, CODAUXILIAR, QT, QTFALTA, PVENDA, ST, PERDESC, PERDESCFIN, VLDESCFIN, VLDESCCOM) VALUES (810001, 1, 8101, 7898100000011, 10, 0, 9.55, 0.5, 10, 2, 0.2, 1)",
                 "INSERT INTO PCPEDI (NUMPED, NUMSEQ, CODPROD, CODAUXILIAR, QT, QTFALTA, PVENDA, ST) VALUES (810002, 1, 8101, 7898100000011, 2, 0, 10, 0)",
-                "INSERT INTO PCCORTEI (NUMPED, MOTIVO) VALUES (810001, 'FALTA 81')",
+                "INSERT INTO PCCORTEI (NUMPED, CODPROD, MOTIVO) VALUES (810001, 8101, 'FALTA 81')",
+                "INSERT INTO PCCORTEI (NUMPED, CODPROD, MOTIVO) VALUES (810001, 8102, 'FALTA 8102')",
                 "INSERT INTO PCPEDCOPERLOG (CGCCLI, CGCFILIAL, INTEGRADORA, NUMPEDCLI, NUMPEDVAN, DTINCLUSAO) VALUES ('81101000000101', '81000000000181', 9, '81001', '81001', TO_DATE('10/03/2026 10:00', 'DD/MM/YYYY HH24:MI'))",
                 "INSERT INTO PCRETCOPERLOG (CGCCLI, CGCFILIAL, INTEGRADORA, NUMPEDVAN, DTINCLUSAO, NUMPED, NUMQUEBRA, QTUNIDATEND, QTUNIDNAOATEND, QTITENSATEND, QTITENSNAOATEND, VALORLIQUIDO, VALORDESCONTO, BASEST, DESCMOTIVONAOATEND) " +
                     "VALUES ('81101000000101', '81.000.000/0001-81', 9, '81001', TO_DATE('10/03/2026 10:00', 'DD/MM/YYYY HH24:MI'), 810001, 1, 10, 0, 1, 1, 95.5, 10, 80, 'FALTA 81')",
@@ -81,8 +84,8 @@ namespace Integradora.Tests
         {
             var produtos = quareTra.ListarProduto(Lista(Ean, Ean2), false).OrderBy(p => p.Codproduto).ToList();
 
-            Assert.Equal(new[] { "8101 PRODUTO 8101 FABRICANTE 81 DEPTO 81 SECAO 81", "8102 PRODUTO 8102 FABRICANTE 81 DEPTO 81 SECAO 81" },
-                produtos.Select(p => p.Codproduto + " " + p.Descricao + " " + p.NomeFabricante + " " + p.Departamento + " " + p.Secao));
+            Assert.Equal(new[] { "8101 PRODUTO 8101 FABRICANTE 81 DEPTO 81 SECAO 81 1", "8102 PRODUTO 8102 FABRICANTE 81 DEPTO 81 SECAO 81 1" },
+                produtos.Select(p => p.Codproduto + " " + p.Descricao + " " + p.NomeFabricante + " " + p.Departamento + " " + p.Secao + " " + p.QtUnitCx));
             Assert.Equal(new[] { 8101m }, quareTra.ListarProduto(Lista(Ean, Ean2), true).Select(p => p.Codproduto));
         }
 
@@ -95,6 +98,7 @@ namespace Integradora.Tests
 
             Assert.Equal(5000m, quareTra.ListarCliente(Lista(), false).Single(c => c.CodCliente == 8101).LimiteDisponivel);
             Assert.Equal(new[] { 8101m }, quareTra.ListarCliente(Lista(Cliente, "811.020.000-02"), true).Select(c => c.CodCliente));
+            Assert.Single(quareTra.ListarCliente(Lista(), false, 2, 1));
         }
 
         [Theory]
@@ -121,8 +125,9 @@ namespace Integradora.Tests
             Assert.Equal(82m, quareTra.ListarPlanoPagamentos("82.000.000/0001-82", Lista("811.020.000-02"), "").Single().CodCondicaoVenda);
 
             Modo("N");
-            // Once through the billing code and once through the client's own plans.
-            Assert.Equal(new[] { "8101 81", "8101 81" }, quareTra.ListarPlanoPagamentos(Filial, Lista(Cliente), "").Select(p => p.CodigoPagamento + " " + p.Codcobranca));
+            // Through the billing code, and the client's own plans that its billing code doesn't link.
+            Assert.Equal(new[] { "8101 81" }, quareTra.ListarPlanoPagamentos(Filial, Lista(Cliente), "").Select(p => p.CodigoPagamento + " " + p.Codcobranca));
+            Assert.Equal(new[] { "8101 " }, quareTra.ListarPlanoPagamentos(Filial, Lista("811.020.000-02"), "").Select(p => p.CodigoPagamento + " " + p.Codcobranca));
             Assert.Empty(quareTra.ListarPlanoPagamentos(Filial, Lista(""), ""));
         }
 
@@ -132,6 +137,8 @@ namespace Integradora.Tests
             var condicao = quareTra.ListarCondicaoVenda(Lista(Cliente)).Single();
 
             Assert.Equal(new object[] { 81m, "CONDICAO 81", "81101000000101" }, new object[] { condicao.CodCondicaoVenda, condicao.Descricao, condicao.CNPJ_CPF });
+            // Client 8102's only condition, 82, has expired.
+            Assert.Empty(quareTra.ListarCondicaoVenda(Lista("811.020.000-02")));
         }
 
         [Theory]
@@ -146,6 +153,8 @@ namespace Integradora.Tests
             Assert.Equal(new object[] { "81000000000181", "81101000000101", (decimal)preco, (decimal)descontoComercial, (decimal)descontoFinanceiro, "S" },
                 new object[] { tabela.CNPJ_Filial, tabela.CNPJ_CPF, tabela.PrecoFinal, tabela.DescontoComercial, tabela.DescontoFinanceiro, tabela.PodeComprar });
             Assert.Equal(modo == "S", quareTra.ListarTabelaPreco(Filial, null, 8101, Lista(Ean)).Any());
+            // The medicine price comes with the condition's plan; the standard one, with each plan's price.
+            Assert.Equal(modo == "S" ? 1 : 2, quareTra.ListarTabelaPreco(Filial, Cliente, 0, Lista(Ean)).Count);
         }
 
         [Fact]
@@ -160,7 +169,7 @@ namespace Integradora.Tests
 
         [Theory]
         [InlineData("S", 9.5, 81)]
-        [InlineData("N", 8.75, 0)]
+        [InlineData("N", 8.75, 8101)]
         public void ListarPromocaoDevolveAPromocaoDoModo(string modo, double preco, int codPromocao)
         {
             Modo(modo);
@@ -169,6 +178,8 @@ namespace Integradora.Tests
 
             Assert.Equal(new object[] { Ean, "FAB8101", 81m, (decimal)preco, (decimal)codPromocao },
                 new object[] { promocao.Codbarraean, promocao.CodFabrica, promocao.CodCondicaoVenda, promocao.PrecoFinal, promocao.CodPromocao });
+            // Client 8101 buys through branch 81 alone.
+            Assert.Single(quareTra.ListarPromocao(null, Cliente, "81"));
         }
 
         [Theory]
@@ -193,6 +204,7 @@ namespace Integradora.Tests
 
             Assert.Equal(new object[] { "81", "FILIAL 81", Ean, 85m }, new object[] { estoque.CodigoFilial, estoque.RazaoSocial, estoque.Codbarraean, estoque.EstoqueAtual });
             Assert.Equal(new[] { "81 85", "82 40" }, quareTra.ListarEstoque(null, Lista(Ean)).Select(e => e.CodigoFilial + " " + e.EstoqueAtual).OrderBy(e => e));
+            Assert.Equal(0m, quareTra.ListarEstoque("82000000000182", Lista(Ean2)).Single().EstoqueAtual);
         }
 
         [Fact]
@@ -200,8 +212,8 @@ namespace Integradora.Tests
         {
             var pedidos = quareTra.ListarPedidos(null, null, Lista("81001", "O'81")).OrderBy(p => p.Numpedido).ToList();
 
-            Assert.Equal(new[] { ("810001", "81001", "81101000000101", 95.5m), ("810002", "O'81", "81101000000101", 20m) },
-                pedidos.Select(p => (p.Numpedido, p.Numpedcli, p.CNPJ_CLIENTE, p.Valortotal)));
+            Assert.Equal(new[] { ("810001", "81001", "81101000000101", "81000000000181", 95.5m), ("810002", "O'81", "81101000000101", "81000000000181", 20m) },
+                pedidos.Select(p => (p.Numpedido, p.Numpedcli, p.CNPJ_CLIENTE, p.CNPJFilial, p.Valortotal)));
         }
 
         [Theory]
@@ -213,7 +225,8 @@ namespace Integradora.Tests
 
             var faturamento = quareTra.ListarFaturamento("81001", Cliente).Single();
 
-            Assert.Equal(new object[] { usaMedicamento, 810001m, "S", 95.5m }, new object[] { faturamento.Usamedicamento, faturamento.Numped, faturamento.Faturado, faturamento.Valorliquido });
+            Assert.Equal(new object[] { usaMedicamento, 810001m, "S", 95.5m, "81000000000181" },
+                new object[] { faturamento.Usamedicamento, faturamento.Numped, faturamento.Faturado, faturamento.Valorliquido, faturamento.CNPJFilial });
             var item = faturamento.Itens.Single();
             Assert.Equal(new object[] { usaMedicamento, 8101m, 10m, 9.55m, 0.5m }, new object[] { item.Usamedicamento, item.Codprod, item.Quantidade, item.Pvenda, item.St });
         }
