@@ -671,10 +671,12 @@ namespace Integradora.WebService
                         GerarLog("InserirPedido", retorno.Mensagem);
                     }
 
-                    // An early return inside this block disposes the transaction without
-                    // committing it. System.Transactions then rolls it back.
+                    // The transaction is made ambient, so the writes below enlist in it. An early
+                    // return inside this block disposes it without committing it, and
+                    // System.Transactions then rolls it back.
                     using (CommittableTransaction com = new CommittableTransaction())
                     {
+                        Transaction.Current = com;
                         try
                         {
                             if (retorno.Sucesso)
@@ -706,12 +708,16 @@ namespace Integradora.WebService
                         }
                         catch (Exception ex)
                         {
-                            // An exception rolls back and puts the full exception text in the
-                            // message, but Sucesso keeps the value it had when the exception was
-                            // thrown.
+                            // An exception rolls back, fails the call and puts the full exception
+                            // text in the message.
                             com.Rollback();
+                            retorno.Sucesso = false;
                             retorno.Mensagem = "Erro ao gravar o pedido: " + ex.ToString();
                             GerarLog("InserirPedido", retorno.Mensagem);
+                        }
+                        finally
+                        {
+                            Transaction.Current = null;
                         }
                     }
 
@@ -909,10 +915,12 @@ namespace Integradora.WebService
                         GerarLog("InserirPedido", retorno.Mensagem);
                     }
 
-                    // An early return inside this block disposes the transaction without
-                    // committing it. System.Transactions then rolls it back.
+                    // The transaction is made ambient, so the writes below enlist in it. An early
+                    // return inside this block disposes it without committing it, and
+                    // System.Transactions then rolls it back.
                     using (CommittableTransaction com = new CommittableTransaction())
                     {
+                        Transaction.Current = com;
                         try
                         {
                             if (retorno.Sucesso)
@@ -941,6 +949,7 @@ namespace Integradora.WebService
                                 {
                                     if (!cabecalho.Excluir())
                                     {
+                                        retorno.Sucesso = false;
                                         retorno.Mensagem = "Erro ao excluir pedido!";
                                         GerarLog("InserirPedido", retorno.Mensagem);
                                         return retorno;
@@ -987,11 +996,16 @@ namespace Integradora.WebService
                         }
                         catch (Exception ex)
                         {
-                            // An exception rolls back and puts the full exception text in the
-                            // message.
+                            // An exception rolls back, fails the call and puts the full exception
+                            // text in the message.
                             com.Rollback();
+                            retorno.Sucesso = false;
                             retorno.Mensagem = "Erro ao gravar o pedido: " + ex.ToString();
                             GerarLog("InserirPedido", retorno.Mensagem);
+                        }
+                        finally
+                        {
+                            Transaction.Current = null;
                         }
                     }
 

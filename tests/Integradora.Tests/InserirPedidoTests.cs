@@ -141,6 +141,28 @@ namespace Integradora.Tests
         }
 
         [Fact]
+        public void ItemRecusadoPeloBancoDesfazOPedidoEVoltaRecusado()
+        {
+            Banco.Executar("ALTER TABLE PCPEDIOPERLOG ADD CONSTRAINT RECUSA_6202 CHECK (CODINTEGRACAO <> 6202) NOT VALID",
+                "ALTER TABLE PCPEDITEMP ADD CONSTRAINT RECUSA_6202 CHECK (CODPROD <> 6202) NOT VALID");
+            try
+            {
+                Modo("S");
+                var medicamento = new Servico().InserirPedido(Novo(620011, 6201, 6202));
+                Modo("N");
+                var distribuicao = new Servico().InserirPedido(Novo(620012, 6201, 6202));
+
+                Assert.False(medicamento.Sucesso || distribuicao.Sucesso);
+                Assert.Equal(0, Banco.Contar("PCPEDCOPERLOG", "NUMPEDVAN = '620011'") + Banco.Contar("PCPEDIOPERLOG", "NUMPEDVAN = '620011'")
+                    + Banco.Contar("PCPEDCTEMP", "NUMPEDCLI = '620012'") + Banco.Contar("PCPEDITEMP", "NUMPEDCLI = '620012'"));
+            }
+            finally
+            {
+                Banco.Executar("ALTER TABLE PCPEDIOPERLOG DROP CONSTRAINT RECUSA_6202", "ALTER TABLE PCPEDITEMP DROP CONSTRAINT RECUSA_6202");
+            }
+        }
+
+        [Fact]
         public void PedidoEncenadoENaoImportadoEhSubstituido()
         {
             Modo("N");
