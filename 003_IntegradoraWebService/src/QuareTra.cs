@@ -526,11 +526,10 @@ namespace Integradora.WebService
 
             if (verificaCab.Sucesso)
             {
-                // Only active clients (DTEXCLUSAO null) count. The stored CGCENT is reduced to
-                // digits, but the incoming CNPJ/CPF is not, so the caller must send digits only or
-                // no client is found.
+                // Only active clients (DTEXCLUSAO null) count. Both the stored CGCENT and the
+                // incoming CNPJ/CPF are reduced to digits, so either may carry punctuation.
                 PCClient cliente =
-                     PCClient.Listar("DTEXCLUSAO IS NULL AND REGEXP_REPLACE(CGCENT, '[^0-9]','') = '" + EscaparAspas(pedido.Cliente.CNPJ_CPF) + "'")
+                     PCClient.Listar("DTEXCLUSAO IS NULL AND REGEXP_REPLACE(CGCENT, '[^0-9]','') = '" + Numbers.OnlyNumbers(pedido.Cliente.CNPJ_CPF) + "'")
                      .FirstOrDefault();
 
                 if (cliente == null)
@@ -575,10 +574,9 @@ namespace Integradora.WebService
 
                     foreach (var item in pedido.Itens)
                     {
-                        // Items with Codproduto zero or less are dropped here even if they carry a
-                        // Codauxiliar. The barcode fallback below only runs for items that passed
-                        // this check.
-                        if (item.Codproduto > 0)
+                        // Items with neither a Codproduto nor a Codauxiliar are dropped here. An
+                        // item with only a Codauxiliar is looked up by its barcode below.
+                        if (item.Codproduto > 0 || item.Codauxiliar > 0)
                         {
                             // Repeated product codes are merged into one line. Their quantities
                             // are added, and the price, discount and promotion of the first
@@ -633,7 +631,7 @@ namespace Integradora.WebService
                                         Numpedvan = cabecalho.Numpedvan,
                                         Numseq = itens.Count() + 1,
                                         Cgccli = cabecalho.Cgccli,
-                                        Codintegracao = item.Codproduto,
+                                        Codintegracao = produto.Codprod,
                                         Codpromocaomed = item.Codpromocao,
                                         Percdesc = item.Percentualdesconto,
                                         Preco = item.Precovenda,
@@ -764,11 +762,11 @@ namespace Integradora.WebService
                 }
                 else
                 {
-                    // Keeps only the digits of the branch CNPJ. The value is then compared to CGC
-                    // as an unquoted number.
+                    // Keeps only the digits of the branch CNPJ. The value is then compared to the
+                    // digits of CGC as text.
                     string cnpj = new string(pedido.CNPJFilial.Where(Char.IsDigit).ToArray());
 
-                    PCFilial filial = PCFilial.Listar("CGC = " + cnpj).FirstOrDefault();
+                    PCFilial filial = PCFilial.Listar("REGEXP_REPLACE(CGC, '[^0-9]','') = '" + cnpj + "'").FirstOrDefault();
                     if (filial == null)
                     {
                         retorno.Mensagem = "Filial não encontrada!";
@@ -818,8 +816,8 @@ namespace Integradora.WebService
 
                     foreach (var item in pedido.Itens)
                     {
-                        // Items with Codproduto zero or less are dropped, as in medicine mode.
-                        if (item.Codproduto > 0)
+                        // Items with neither code are dropped, as in medicine mode.
+                        if (item.Codproduto > 0 || item.Codauxiliar > 0)
                         {
                             // Merging uses the code of the product that was found. An item matched
                             // through Codauxiliar merges under that product's code.

@@ -141,6 +141,26 @@ namespace Integradora.Tests
         }
 
         [Fact]
+        public void DocumentosComPontuacaoEItemSoComCodigoDeBarrasChegamAoErp()
+        {
+            Modo("S");
+            var medicamento = Novo(620009, 6299, 0);
+            medicamento.Cliente.CNPJ_CPF = "62.100.000/0001-01";
+            medicamento.Itens[0].Codauxiliar = 7890000006201;
+            medicamento.Itens[1].Codauxiliar = 7890000006202;
+
+            AssertNoErp("620009", new Servico().InserirPedido(medicamento));
+            Assert.Equal(1, Banco.Contar("PCPEDIOPERLOG", "NUMPEDVAN = '620009' AND CODINTEGRACAO = 6201"));
+
+            Modo("N");
+            Banco.Executar("UPDATE PCFILIAL SET CGC = '62.000.000/0001-62' WHERE CODIGO = '62'");
+            var distribuicao = Novo(620010, 6201, 0);
+            distribuicao.Itens[1].Codauxiliar = 7890000006202;
+
+            AssertNoErp("620010", new Servico().InserirPedido(distribuicao));
+        }
+
+        [Fact]
         public void ItemRecusadoPeloBancoDesfazOPedidoEVoltaRecusado()
         {
             Banco.Executar("ALTER TABLE PCPEDIOPERLOG ADD CONSTRAINT RECUSA_6202 CHECK (CODINTEGRACAO <> 6202) NOT VALID",
