@@ -6,6 +6,8 @@ namespace Integradora.WebService
     [System.ServiceModel.ServiceBehaviorAttribute(IgnoreExtensionDataObject = true)]
     public class CustomerServices : ICustomerServices
     {
+        private static readonly object Trava = new object();
+
         public global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse1 ReceberCliente(global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationRequest1 notifyCustomerCreationRequest)
         {
             Galvovio.Tabelas.PCEcommercefenrevanservico.Notificar("WebService");
@@ -28,12 +30,15 @@ namespace Integradora.WebService
 					global::Integradora.BelviRix.CustomerServices.customer cli = notifyCustomerCreationRequest.notifyCustomerCreationRequest.customer;
                     
 
-					if (Galvovio.BelviRix.BibliotecaGlobal.ultimoClienteRecebidoProcessando!=null && Galvovio.BelviRix.BibliotecaGlobal.ultimoClienteRecebidoProcessando.Equals(cli.documentNr.ToString()+filial))
+					lock (Trava)
 					{
-						response.notifyCustomerCreationResponse.status = "ERRO";
-						return response;
+						if (Galvovio.BelviRix.BibliotecaGlobal.ultimoClienteRecebidoProcessando!=null && Galvovio.BelviRix.BibliotecaGlobal.ultimoClienteRecebidoProcessando.Equals(cli.documentNr.ToString()+filial))
+						{
+							response.notifyCustomerCreationResponse.status = "ERRO";
+							return response;
+						}
+						Galvovio.BelviRix.BibliotecaGlobal.ultimoClienteRecebidoProcessando = cli.documentNr.ToString()+filial;
 					}
-					Galvovio.BelviRix.BibliotecaGlobal.ultimoClienteRecebidoProcessando = cli.documentNr.ToString()+filial;
 
 					Galvovio.BelviRix.Receber receber = new Galvovio.BelviRix.Receber();
 					Galvovio.BelviRix.RetornoProcessamento retorno = receber.GravarCliente(filial, cli);
@@ -42,6 +47,7 @@ namespace Integradora.WebService
 				}
 				catch (Exception e)
 				{
+					response.notifyCustomerCreationResponse.status = "ERRO";
 					GerarMensagemErro("ReceberCliente", string.Format("Receber cliente, filial: {0} - Erro: {1}", filial, e.ToString()));
 				}
 			}

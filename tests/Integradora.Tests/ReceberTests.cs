@@ -45,7 +45,7 @@ namespace Integradora.Tests
         }
 
         [Fact]
-        public void ReceberClienteNovoGravaEORepetidoEmProcessamentoERecusado()
+        public void ReceberClienteNovoGravaEORepetidoOuSemClienteERecusado()
         {
             Filial();
             Banco.Executar("INSERT INTO PCCIDADE (CODCIDADE, NOMECIDADE, UF) VALUES (7101, 'GOIANIA', 'GO')");
@@ -53,6 +53,7 @@ namespace Integradora.Tests
 
             Assert.Equal("PEN", Cliente(NovoCliente(71000000000171, "Rua das Acácias")));
             Assert.Equal("ERRO", Cliente(NovoCliente(71000000000171, "Rua das Acácias")));
+            Assert.Equal("ERRO", Cliente(null));
 
             Assert.Equal(1, Banco.Contar("PCCLIENT", string.Format("CGCENT = '71000000000171' AND CODCLI = {0} AND CODCIDADE = 7101 AND CLIENTE = 'COMERCIO SETENTA' AND SITUACAOECOMMERCEFENREVAN = 'PEN'", codcli)
                 + " AND ENDERENT = 'RUA DAS ACACIAS' AND NUMEROENT = '71' AND ENDERCOB = 'RUA DA COBRANCA' AND ENDERCOM = 'RUA DAS ACACIAS' AND TELENT = '6230000071' AND TELCOB = '62990000071' AND EMAIL = 'compras@setenta.com'"));
