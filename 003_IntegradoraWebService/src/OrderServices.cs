@@ -66,7 +66,7 @@ namespace Integradora.WebService
 					response.integrateOrderResponse.status = retorno.Sucesso ? "OK" : "ERRO";
 					if (String.IsNullOrEmpty(retorno.Mensagem) && retorno.Sucesso)
 					{
-						response.integrateOrderResponse.status = "Ok";
+						response.integrateOrderResponse.status = "OK";
 						response.integrateOrderResponse.message = "Pedido integrado com sucesso";						
 					}
 				}

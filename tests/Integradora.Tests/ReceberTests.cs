@@ -104,7 +104,7 @@ namespace Integradora.Tests
 
             Ped.integrateOrderResponse resposta = Pedido(NovoPedido("719001"));
 
-            Assert.Equal("Ok", resposta.status);
+            Assert.Equal("OK", resposta.status);
             Assert.Equal("Pedido integrado com sucesso", resposta.message);
             Assert.Equal(1, Banco.Contar("PCPEDCTEMP", "NUMPEDWEB = 719001 AND CONDVENDA = 1 AND CODCOB = 'C71' AND CODPLPAG = 72 AND IMPORTADO = 'S'"));
             Assert.Equal(1, Banco.Contar("PCPEDCTEMP", "NUMPEDWEB = 719001 AND CONDVENDA = 5 AND IMPORTADO = 'S'"));
