@@ -141,6 +141,48 @@ namespace Integradora.Tests
         }
 
         [Fact]
+        public void DocumentosComPontuacaoEItemSoComCodigoDeBarrasChegamAoErp()
+        {
+            Modo("S");
+            var medicamento = Novo(620009, 6299, 0);
+            medicamento.Cliente.CNPJ_CPF = "62.100.000/0001-01";
+            medicamento.Itens[0].Codauxiliar = 7890000006201;
+            medicamento.Itens[1].Codauxiliar = 7890000006202;
+
+            AssertNoErp("620009", new Servico().InserirPedido(medicamento));
+            Assert.Equal(1, Banco.Contar("PCPEDIOPERLOG", "NUMPEDVAN = '620009' AND CODINTEGRACAO = 6201"));
+
+            Modo("N");
+            Banco.Executar("UPDATE PCFILIAL SET CGC = '62.000.000/0001-62' WHERE CODIGO = '62'");
+            var distribuicao = Novo(620010, 6201, 0);
+            distribuicao.Itens[1].Codauxiliar = 7890000006202;
+
+            AssertNoErp("620010", new Servico().InserirPedido(distribuicao));
+        }
+
+        [Fact]
+        public void ItemRecusadoPeloBancoDesfazOPedidoEVoltaRecusado()
+        {
+            Banco.Executar("ALTER TABLE PCPEDIOPERLOG ADD CONSTRAINT RECUSA_6202 CHECK (CODINTEGRACAO <> 6202) NOT VALID",
+                "ALTER TABLE PCPEDITEMP ADD CONSTRAINT RECUSA_6202 CHECK (CODPROD <> 6202) NOT VALID");
+            try
+            {
+                Modo("S");
+                var medicamento = new Servico().InserirPedido(Novo(620011, 6201, 6202));
+                Modo("N");
+                var distribuicao = new Servico().InserirPedido(Novo(620012, 6201, 6202));
+
+                Assert.False(medicamento.Sucesso || distribuicao.Sucesso);
+                Assert.Equal(0, Banco.Contar("PCPEDCOPERLOG", "NUMPEDVAN = '620011'") + Banco.Contar("PCPEDIOPERLOG", "NUMPEDVAN = '620011'")
+                    + Banco.Contar("PCPEDCTEMP", "NUMPEDCLI = '620012'") + Banco.Contar("PCPEDITEMP", "NUMPEDCLI = '620012'"));
+            }
+            finally
+            {
+                Banco.Executar("ALTER TABLE PCPEDIOPERLOG DROP CONSTRAINT RECUSA_6202", "ALTER TABLE PCPEDITEMP DROP CONSTRAINT RECUSA_6202");
+            }
+        }
+
+        [Fact]
         public void PedidoEncenadoENaoImportadoEhSubstituido()
         {
             Modo("N");
