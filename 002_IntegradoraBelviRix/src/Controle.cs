@@ -29,8 +29,8 @@ namespace Integradora.BelviRix
         }
 
         /// <summary>
-        /// If building or configuring the proxy throws, the error is logged and null is returned.
-        /// The four factories below follow the same rule.
+        /// If building or configuring the proxy throws, the error is logged and thrown on to the
+        /// caller. The four factories below follow the same rule.
         /// </summary>
         private WebServiceEstoque.StockServices WebServiceExecutaEstoque(Configurador configuracao)
         {
@@ -51,6 +51,7 @@ namespace Integradora.BelviRix
             catch (Exception ex)
             {
                 GerarMensagemErro("WebServiceExecutaEstoque", string.Format("Erro: {0}", ex.ToString()));
+                throw;
             }
 
             return ws;
@@ -71,6 +72,7 @@ namespace Integradora.BelviRix
             catch (Exception ex)
             {
                 GerarMensagemErro("WebServiceExecutaCliente", string.Format("Erro: {0}", ex.ToString()));
+                throw;
             }
 
             return ws;
@@ -95,6 +97,7 @@ namespace Integradora.BelviRix
             catch (Exception ex)
             {
                 GerarMensagemErro("WebServiceExecutaLimiteCredito", string.Format("Erro: {0}", ex.ToString()));
+                throw;
             }
 
             return ws;
@@ -115,6 +118,7 @@ namespace Integradora.BelviRix
             catch (Exception ex)
             {
                 GerarMensagemErro("WebServiceExecutaPrecos", string.Format("Erro: {0}", ex.ToString()));
+                throw;
             }
 
             return ws;
@@ -135,6 +139,7 @@ namespace Integradora.BelviRix
             catch (Exception ex)
             {
                 GerarMensagemErro("WebServiceExecutaPosicaoPedido", string.Format("Erro: {0}", ex.ToString()));
+                throw;
             }
 
             return ws;
@@ -174,9 +179,8 @@ namespace Integradora.BelviRix
             parametrosEstoque.orderAccountingFlag = true;
 
             Logs.Notify("Gerando arquivo XML de estoque para cod de barra: " + codigoBarra);
-            // hh is a 12-hour clock with no AM/PM marker, so 09:15:30.123 and 21:15:30.123 both
-            // produce the suffix 09_15_30_123.
-            XML.Export(parametrosEstoque, codigoBarra.ToString() + "_estoque_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss_fff"));
+            // HH is a 24-hour clock, so 09:15:30.123 and 21:15:30.123 produce different suffixes.
+            XML.Export(parametrosEstoque, codigoBarra.ToString() + "_estoque_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss_fff"));
 
             WebServiceEstoque.setStockResponse respostaEstoque = WebServiceExecutaEstoque(configuracao).setStock(parametrosEstoque);
 
@@ -236,7 +240,7 @@ namespace Integradora.BelviRix
             listaSku[0] = sku;
 
             Logs.Notify("Gerando arquivo XML de preço para cod de barra: " + codigoBarra.ToString());
-            XML.Export(listaSku, codigoBarra.ToString() + "_preco_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss_fff"));
+            XML.Export(listaSku, codigoBarra.ToString() + "_preco_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss_fff"));
 
             string respostaPreco = WebServiceExecutaPrecos(configuracao).integrateProductPriceFromSku(listaSku);
             return respostaPreco;
@@ -259,7 +263,7 @@ namespace Integradora.BelviRix
             WebServiceLimite.replaceVoucherRequest requisicao = new WebServiceLimite.replaceVoucherRequest() { coupons = coupons };
 
             // This stamp stops at seconds and has no millisecond part.
-            XML.Export(requisicao, string.Format("{0}_limite_{1}_{2:yyyy_MM_dd_hh_mm_ss}", cnpj_cpf, configuracao.UsuarioECommerce, DateTime.Now));
+            XML.Export(requisicao, string.Format("{0}_limite_{1}_{2:yyyy_MM_dd_HH_mm_ss}", cnpj_cpf, configuracao.UsuarioECommerce, DateTime.Now));
 
             WebServiceLimite.replaceVoucherResponse resposta = WebServiceExecutaLimiteCredito(configuracao).replaceVoucher(requisicao);
 
@@ -329,7 +333,7 @@ namespace Integradora.BelviRix
             WebServicePedido.captureTrackingResponse resposta = null;
             try
             {
-                chavexml = chavexml + "_" + totalLogsParecidos.ToString() + "_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss");
+                chavexml = chavexml + "_" + totalLogsParecidos.ToString() + "_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss");
                 XML.Export(requisicao, chavexml);
                 resposta = WebServiceExecutaPosicaoPedido(configuracao).captureTracking(requisicao);
 
@@ -355,7 +359,7 @@ namespace Integradora.BelviRix
                 }
                 else 
                 {
-                    GerarMensagemErro("PosicionarPedido", string.Format(string.Format("Erro: {0}", ex.ToString())));
+                    GerarMensagemErro("PosicionarPedido", string.Format("Erro: {0}", ex.ToString()));
                 }
             }
 
@@ -383,7 +387,7 @@ namespace Integradora.BelviRix
                 status = Tipos.ObterSiglaStatusCliente(status)
             };
 
-            XML.Export(requisicao, cnpj_cpf + "_status_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss"));
+            XML.Export(requisicao, cnpj_cpf + "_status_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss"));
 
             WebServiceCliente.updateCustomerResponse resposta = WebServiceExecutaCliente(configuracao).updateCustomer(requisicao);
 

@@ -125,7 +125,7 @@ namespace Integradora.Galvovio.Selects
                                                   WHEN PCECOMMERCEFENREVAN.NUMTABELA_CARTAO = 7 THEN PCTABPR.PVENDA7
                                                   ELSE PCTABPR.PVENDA1
                                                   END * PCEMBALAGEM.QTUNIT,2) PVENDACARTAO
-                                           , ROUND(GREATEST((  NVL(PKG_ESTOQUE.ESTOQUE_DISPONIVEL(PCEST.CODPROD, PCEST.CODFILIAL,NULL, TRUNC(SYSDATE)),0)  ) / PCEMBALAGEM.QTUNIT,0),2) QTDISPONIVELBASE
+                                           , ROUND(GREATEST((  NVL(PKG_ESTOQUE.ESTOQUE_DISPONIVEL(PCEST.CODPROD, PCEST.CODFILIAL,NULL, TRUNC(SYSDATE)),0)  ) / CASE WHEN NVL(PCEMBALAGEM.QTUNIT,1) > 0 THEN NVL(PCEMBALAGEM.QTUNIT,1) ELSE 1 END,0),2) QTDISPONIVELBASE
                                         FROM PCPRODUT
                                            , PCEST
                                            , PCTABPR

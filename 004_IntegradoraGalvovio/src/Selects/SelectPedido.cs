@@ -256,8 +256,8 @@ namespace Integradora.Galvovio.Selects
                                                    WHEN NVL(DADOSPEDIDO.POSICAO, 'C') = 'L' THEN 'MAP'                                                                                                                                                                                                              --LimiteCreditoAprovado
                                                    WHEN NVL(DADOSPEDIDO.POSICAO, 'C') = 'B' THEN 'MAP'                                                                                                                                                                                                             --LimiteCreditoReprovado
                                                    WHEN NVL(DADOSPEDIDO.POSICAO, 'C') = 'C' AND PCNFCAN.MOTIVO = 'Cliente sem limite de crédito' THEN 'MNA'  
-                                                   WHEN NVL(DADOSPEDIDO.POSICAO, 'C') = 'C' THEN 'CAN'
                                                    WHEN NVL(DADOSPEDIDO.POSICAO, 'C') = 'C' AND NVL(DADOSPEDIDO.CONDVENDA, PCPEDCTEMP.CONDVENDA) = '5' THEN 'CANB'
+                                                   WHEN NVL(DADOSPEDIDO.POSICAO, 'C') = 'C' THEN 'CAN'
                                                    WHEN NVL(DADOSPEDIDO.POSICAO, 'C') = 'P' THEN 'MAP'
                                                    ELSE 'X'
                                              END POSICAOECOMMERCE

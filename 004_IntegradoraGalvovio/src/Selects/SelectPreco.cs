@@ -152,7 +152,7 @@ namespace Integradora.Galvovio.Selects
         public static List<SelectPreco> Listar(string where, Integradora.Biblioteca.Dictionaries.Configurador Config)
         {
             Persistencia banco = new Persistencia(OracleObjeto.GetStringConnection());
-            return banco.Listar<SelectPreco>(GetSelect(Config.VendasPorEmbalagem), where);
+            return banco.Listar<SelectPreco>(GetSelect(Config != null && Config.VendasPorEmbalagem), where);
         }
 
         public static List<SelectPreco> Listar()
