@@ -75,11 +75,11 @@ namespace Integradora.Galvovio.BelviRix
                     SelectParametro par =
                         SelectParametro.Listar(string.Format("A.CODFILIAL = '{0}'", (p.Codfilial ?? "").Replace("'", "''"))).FirstOrDefault();
 
-                    // If no parameter row matches the branch, FirstOrDefault gives null and these
-                    // reads throw, aborting the whole load.
-                    conf.BonificacaoNoPedidoVenda = par.Permiteitembnftv1 == "S";
-                    conf.VendasPorEmbalagem = par.Utilizavendaporembalagem == "S";
-                    conf.CGCcliexclusivo = par.Cgccliexclusivo == "S";
+                    // If no parameter row matches the branch, FirstOrDefault gives null and the
+                    // three flags are false.
+                    conf.BonificacaoNoPedidoVenda = par?.Permiteitembnftv1 == "S";
+                    conf.VendasPorEmbalagem = par?.Utilizavendaporembalagem == "S";
+                    conf.CGCcliexclusivo = par?.Cgccliexclusivo == "S";
 
                     retorno.Add(conf);
                 }

@@ -71,6 +71,16 @@ namespace Integradora.Tests
             Assert.Equal(1, Banco.Contar("PCCLIENT", "CODCLI = 7172 AND CLIENTE = 'JA CADASTRADO' AND SITUACAOECOMMERCEFENREVAN = 'PEN' AND ENDERENT = 'RUA NOVA' AND TELENT = '6230000071' AND TELCELENT = '62990000071'"));
         }
 
+        [Fact]
+        public void ReceberClienteGravaComOutraFilialSemLinhaEmPcfilial()
+        {
+            Filial();
+            Banco.Executar("INSERT INTO PCECOMMERCEFENREVAN (CODFILIAL, MATRICULA) VALUES ('72', 7201)");
+
+            Assert.Equal("PEN", Cliente(NovoCliente(71000000000474, "Rua Setenta e Quatro")));
+            Assert.Equal(1, Banco.Contar("PCCLIENT", "CGCENT = '71000000000474'"));
+        }
+
         private static Ped.integrateOrderResponse Pedido(Ped.order pedido)
         {
             return new OrderServices().ReceberPedido(new Ped.integrateOrderRequest1(new Ped.integrateOrderRequest { order = pedido })).integrateOrderResponse;
