@@ -243,7 +243,7 @@ namespace Integradora.Galvovio.BelviRix
                         bool enviouUnitario = false;
                         bool apagaRegistro = false;
 
-                        if (config.VendasPorEmbalagem)
+                        if (config != null && config.VendasPorEmbalagem)
                         {
                             List<string> codAuxEnvioPrincipal = new List<string>();
                             //ATUALIZAMOS O PRODUTO PRINCIPAL
@@ -388,7 +388,7 @@ namespace Integradora.Galvovio.BelviRix
 
 
 
-                        if (config.VendasPorEmbalagem)
+                        if (config != null && config.VendasPorEmbalagem)
                         {
                             List<string> codAuxEnvioPrincipal = new List<string>();
                             //ATUALIZAMOS O PRODUTO PRINCIPAL
@@ -866,8 +866,8 @@ namespace Integradora.Galvovio.BelviRix
         }
         /// <summary>
         /// Sends an order position to the store. The return value decides whether the queue entry
-        /// is removed: true for a null record or CANB, otherwise the platform's reply to the main
-        /// status post.
+        /// is removed: true for a null record or CANB, false when the branch has no configuration,
+        /// otherwise the platform's reply to the main status post.
         /// </summary>
         public bool SendPosicaoPedido(SelectPedido registro, string codFilial, bool segundoPedido, bool validarFormaPagamento, string Observacao)
         {
@@ -903,7 +903,7 @@ namespace Integradora.Galvovio.BelviRix
             {
                 Configurador config = ObterConfiguracaoFilial(codFilial);
                 StatusPedido siglaStatus;
-                if (registro != null)
+                if (config != null)
                 {
                     siglaStatus = Tipos.ObterSiglaStatusPedido(registro.Posicaoecommerce);
                     var invInfo = new InvoiceInfo();

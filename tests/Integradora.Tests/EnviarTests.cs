@@ -10,13 +10,16 @@ namespace Integradora.Tests
     /// <summary>
     /// Branch 51 sends to the store stand-in, started in this process on port 8095. One of each
     /// queue kind is queued, plus a customer the store refuses, and the sending service runs once
-    /// as its own program until the queue holds only what it could not send.
+    /// as its own program until the queue holds only what it could not send. A price and a stock
+    /// entry of branch 53, which has no configuration, are queued before them.
     /// </summary>
     public class EnvioDaFilial51
     {
         public const string Url = "http://127.0.0.1:8095/";
 
         public string Loja { get; private set; }
+
+        public bool Vivo { get; private set; }
 
         public EnvioDaFilial51()
         {
@@ -38,7 +41,9 @@ namespace Integradora.Tests
                 "INSERT INTO PCECOMMERCEFENREVANCLIENTE (CODCLI, CODFILIAL) VALUES (5102, '51')",
                 "INSERT INTO PCPREST (CODCLI, NUMPED, VALOR) VALUES (5101, 5101, 250)",
                 "INSERT INTO PCPEDCTEMP (NUMPED, NUMPEDRCA, NUMPEDWEB, CODFILIAL, CODPLPAG, CONDVENDA) VALUES (5101, 5101, 5101, '51', 1, 1)",
-                "INSERT INTO PCPEDC (NUMPED, POSICAO, NUMITENS, CODCLI) VALUES (5101, 'L', 1, 5101)");
+                "INSERT INTO PCPEDC (NUMPED, POSICAO, NUMITENS, CODCLI) VALUES (5101, 'L', 1, 5101)",
+                "INSERT INTO PCECOMMERCEFENREVANFILA (CODFILIAL, TABELA, ID, DTINCLUSAO) SELECT '53', 'SELECTPRECO', ROWID, SYSDATE - 1 FROM PCPRODUT WHERE CODPROD = 5101",
+                "INSERT INTO PCECOMMERCEFENREVANFILA (CODFILIAL, TABELA, ID, DTINCLUSAO) SELECT '53', 'SELECTESTOQUE', ROWID, SYSDATE - 1 FROM PCPRODUT WHERE CODPROD = 5101");
             Enfileirar("SELECTPEDIDO", "PCPEDCTEMP WHERE NUMPED = 5101");
             Enfileirar("SELECTPRECO", "PCPRODUT WHERE CODPROD = 5101");
             Enfileirar("SELECTESTOQUE", "PCPRODUT WHERE CODPROD = 5101");
@@ -51,11 +56,13 @@ namespace Integradora.Tests
             {
                 processo.BeginOutputReadLine();
                 var relogio = Stopwatch.StartNew();
-                while ((Banco.Contar("PCECOMMERCEFENREVANFILA", "1=1") > 1 || Banco.Contar("PCECOMMERCEFENREVANLOG", "MENSAGEM LIKE '%cliente CNPJ 000 -%'") == 0)
-                       && relogio.Elapsed.TotalSeconds < 90)
+                while ((Banco.Contar("PCECOMMERCEFENREVANFILA", "CODFILIAL = '51'") > 1 || Banco.Contar("PCECOMMERCEFENREVANLOG", "MENSAGEM LIKE '%cliente CNPJ 000 -%'") == 0)
+                       && relogio.Elapsed.TotalSeconds < 90 && !processo.HasExited)
                     Thread.Sleep(200);
 
-                processo.Kill();
+                Vivo = !processo.HasExited;
+                if (Vivo)
+                    processo.Kill();
             }
 
             Loja = new WebClient().DownloadString(Url);
@@ -70,10 +77,12 @@ namespace Integradora.Tests
     public class EnviarTests : IClassFixture<EnvioDaFilial51>
     {
         private readonly string loja;
+        private readonly bool vivo;
 
         public EnviarTests(EnvioDaFilial51 envio)
         {
             loja = envio.Loja;
+            vivo = envio.Vivo;
         }
 
         private static int NaFila(string tabela, string id)
@@ -117,6 +126,12 @@ namespace Integradora.Tests
         {
             Assert.Contains("voucher documento=12345678000151 valor=750", loja);
             Assert.Equal(0, NaFila("SELECTLIMITE", "PCCLIENT WHERE CODCLI = 5101"));
+        }
+
+        [Fact]
+        public void FilaDeFilialSemConfiguracaoNaoDerrubaOServico()
+        {
+            Assert.True(vivo);
         }
 
         [Fact]
