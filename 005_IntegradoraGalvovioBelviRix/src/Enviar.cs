@@ -795,8 +795,8 @@ namespace Integradora.Galvovio.BelviRix
             Logs.Notify("Obtendo lista de registros na fila...");
 
             // Takes the oldest entries first, up to the configured batch size. Oracle ROWNUM is
-            // applied before ORDER BY, so the limit picks rows first and then sorts them.
-            List<PCEcommercefenrevanfila> lista = PCEcommercefenrevanfila.Listar($"ROWNUM <= {Settings.QuantidadeRegistroEnviar()} ORDER BY DTINCLUSAO ASC");
+            // applied before ORDER BY, so the rows are sorted in a subquery before the limit.
+            List<PCEcommercefenrevanfila> lista = PCEcommercefenrevanfila.Listar($"ROWID IN (SELECT RID FROM (SELECT ROWID RID FROM PCECOMMERCEFENREVANFILA ORDER BY DTINCLUSAO ASC) F WHERE ROWNUM <= {Settings.QuantidadeRegistroEnviar()}) ORDER BY DTINCLUSAO ASC");
 
             Logs.Notify($"{lista.Count} registros obtidos.");
 
