@@ -19,8 +19,8 @@ namespace Integradora.Galvovio.BelviRix
     public class Enviar : Comum
     {
         [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-        private static extern int SetProcessWorkingSetSize(IntPtr process, int
-        minimumWorkingSetSize, int maximumWorkingSetSize);
+        private static extern int SetProcessWorkingSetSize(IntPtr process, IntPtr
+        minimumWorkingSetSize, IntPtr maximumWorkingSetSize);
 
         public Integradora.BelviRix.Controle LojaECommerce { get; set; }
         public List<Configurador> ListaConfiguracao { get; set; }
@@ -851,7 +851,7 @@ namespace Integradora.Galvovio.BelviRix
             PlatformID.Win32NT)
             {
                 SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle,
-                -1, -1);
+                (IntPtr)(-1), (IntPtr)(-1));
             }
         }
         private static void extrairDadosDaObservacao(PCEcommercefenrevanfila item)
