@@ -101,11 +101,14 @@ namespace Integradora.Galvovio.BelviRix
                             {
                                 try
                                 {
-
+                                    retorno.Sucesso = true;
 
                                     switch (PagamentoECommerce.status)
                                     {
                                         case "AP":
+                                            // Only the approval's writes join the transaction: the
+                                            // cancellation below commits on a connection of its own.
+                                            Transaction.Current = transacao;
                                             try
                                             {
                                                 List<PCPresttemp> ListaParcela = PCPresttemp.Listar(string.Format(@"CONFIRMADO <> 'S' 
@@ -114,7 +117,7 @@ namespace Integradora.Galvovio.BelviRix
                                                 foreach (PCPresttemp parc in ListaParcela)
                                                 {
                                                     parc.Confirmado = "S";
-                                                    retorno.Sucesso = parc.Gravar();
+                                                    retorno.Sucesso = retorno.Sucesso && parc.Gravar();
                                                     retorno.Mensagem = "Gravado com sucesso";
                                                 }
                                             }
@@ -163,15 +166,24 @@ namespace Integradora.Galvovio.BelviRix
                                             break;
                                     }
 
-                                    retorno.Sucesso = true;
-
-                                    transacao.Commit();
+                                    if (retorno.Sucesso)
+                                    {
+                                        transacao.Commit();
+                                    }
+                                    else
+                                    {
+                                        transacao.Rollback();
+                                    }
                                 }
                                 catch (Exception @ex)
                                 {
                                     transacao.Rollback();
                                     retorno.Sucesso = false;
                                     retorno.Mensagem = String.Format("EC-00100: Erro ao gravar o pedido: {0}", @ex.ToString());
+                                }
+                                finally
+                                {
+                                    Transaction.Current = null;
                                 }
                             }
 

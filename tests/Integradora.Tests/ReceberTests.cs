@@ -168,6 +168,19 @@ namespace Integradora.Tests
             Assert.Equal(1, Banco.Contar("PCNFCAN", "NUMPED = 7190041 AND CODFUNCCANC = 7101 AND MOTIVO = 'Reprovado Ecommerce'"));
         }
 
+        [Fact]
+        public void ConfirmarPagamentoReprovadoDePedidoFaturadoFalha()
+        {
+            Filial();
+            Banco.Executar("INSERT INTO PCPEDCTEMP (NUMPEDWEB, NUMPED, CONDVENDA, CODFILIAL, INTEGRADORA, IMPORTADO) VALUES (719006, 7190061, 1, '71', 29, 'S')",
+                "INSERT INTO PCPEDC (NUMPED, POSICAO) VALUES (7190061, 'F')");
+
+            Pag.confirmPaymentResponse reprovado = Pagamento("719006", "RP");
+
+            Assert.False(reprovado.success);
+            Assert.Equal("Pedido 7190061 já faturado.", reprovado.statusMessage);
+        }
+
         /// <summary>
         /// Runs ObterFilial inside a WCF operation, as the services do under Mono.
         /// </summary>
