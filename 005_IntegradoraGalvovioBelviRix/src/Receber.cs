@@ -303,6 +303,7 @@ namespace Integradora.Galvovio.BelviRix
 
             using (CommittableTransaction transacao = new CommittableTransaction())
             {
+                Transaction.Current = transacao;
                 try
                 {
                     clienteGalvovio.Dtultalter = clienteGalvovio.DataHoraServidor();
@@ -519,6 +520,10 @@ namespace Integradora.Galvovio.BelviRix
                     retorno.Sucesso = false;
                     retorno.Mensagem = @ex.ToString();
                     retorno.Codigo = 0;
+                }
+                finally
+                {
+                    Transaction.Current = null;
                 }
             }
             return retorno;
@@ -1345,6 +1350,7 @@ namespace Integradora.Galvovio.BelviRix
                     string msgistralog = String.Empty;
                     using (CommittableTransaction transacao = new CommittableTransaction())
                     {
+                        Transaction.Current = transacao;
                         try
                         {
                             if (retorno.Sucesso)
@@ -1358,7 +1364,8 @@ namespace Integradora.Galvovio.BelviRix
                             }
 
                             #region Grava Pedido Bonificado na Tabela PCPEDCTemp
-                            if (listaPedidoItemBonificado.Count() > 0)
+                            // Not after a failed save of the sale order, whose failure stands.
+                            if (listaPedidoItemBonificado.Count() > 0 && (retorno.Sucesso || listaPedidoItem.Count() == 0))
                             {
                                 ptmPedcidoWithor.OID = string.Empty;
                                 ptmPedcidoWithor.Condvenda = 5;
@@ -1414,12 +1421,24 @@ namespace Integradora.Galvovio.BelviRix
 
 
 
-                            transacao.Commit();
+                            if (retorno.Sucesso)
+                            {
+                                transacao.Commit();
+                            }
+                            else
+                            {
+                                transacao.Rollback();
+                            }
                         }
                         catch (Exception @ex)
                         {
                             transacao.Rollback();
+                            retorno.Sucesso = false;
                             retorno.Mensagem = String.Format("EC-00000: Erro ao gravar o pedido: {0}", @ex.ToString());
+                        }
+                        finally
+                        {
+                            Transaction.Current = null;
                         }
                     }
 
