@@ -1512,7 +1512,7 @@ namespace Integradora.Galvovio.BelviRix
                 catch (Exception @ex)
                 {
                     retorno.Mensagem = String.Format("EC-00000: Erro na importação do pedido: {0}", @ex.ToString());
-                    retorno.Sucesso = true;
+                    retorno.Sucesso = false;
                 }
             }
             else
@@ -1624,8 +1624,6 @@ namespace Integradora.Galvovio.BelviRix
                     retorno = IntegrarPedido(numPedido, codRCA);
                     transacao.Commit();
                     GerarLog("ExecutarIntegradora", String.Format("Concluido a integradora do Galvovio no pedido: {0}", numPedido.ToString()));
-
-                    retorno = true;
                 }
                 catch (Exception @ex)
                 {
