@@ -1404,9 +1404,9 @@ namespace Integradora.Galvovio.BelviRix
 
                                     if (obj1 != null)
                                     {
-                                        if (obj1.Valor == "N")
+                                        if (obj1.Valor == "S")
                                         {
-                                            validarLimite = !PCClient.TemLimite(ptmPedcidoWithor.Codcli, valorTotalPedidoNormal);
+                                            validarLimite = false;
                                         }
                                     }
 

@@ -125,6 +125,30 @@ namespace Integradora.Tests
             Assert.Equal(1, Banco.Contar("PCCLIENT", "CGCENT = '71000000000373'"));
         }
 
+        private static void PedidoAPrazo()
+        {
+            Ped.order pedido = NovoPedido("719005");
+            pedido.deliveries[0].orderLineList = new[] { new Ped.orderLine { sku = "7100000000074", quantity = 2, listPrice = 25m, salePrice = 25m } };
+            pedido.paymentList = new[] { new Ped.payment { Item = new Ped.creditCardPayment { paymentType = "CRL-7", value = 50m } } };
+            Pedido(pedido);
+        }
+
+        [Fact]
+        public void ReceberPedidoAPrazoSemLimiteNaoCancelaQuandoAFilialAceitaVendaBloqueada()
+        {
+            Filial();
+            Banco.Executar("INSERT INTO PCPARAMFILIAL (CODFILIAL, NOME, VALOR) VALUES ('71', 'CON_ACEITAVENDABLOQ', 'S')",
+                "INSERT INTO PCPRODUT (CODPROD, CODAUXILIAR, DESCRICAO, QTUNIT, QTUNITCX, USAECOMMERCEFENREVAN) VALUES (7104, 7100000000074, 'PRODUTO 7104', 1, 1, 'S')");
+            // A paid-on-credit order posts its position through the store's tracking proxy; under
+            // Mono, creating that proxy leaves the domain reading System.Web's configuration only,
+            // so the order goes in through a domain of its own.
+            AppDomain dominio = AppDomain.CreateDomain("PedidoAPrazo", null, AppDomain.CurrentDomain.SetupInformation);
+            dominio.DoCallBack(PedidoAPrazo);
+            AppDomain.Unload(dominio);
+
+            Assert.Equal(1, Banco.Contar("PCPEDC", "NUMPEDCLI = '719005' AND POSICAO = 'L'"));
+        }
+
         [Fact]
         public void ReceberPedidoSemClienteEntregaOuPagamentoERecusado()
         {
