@@ -25,6 +25,8 @@ namespace Integradora.Galvovio.BelviRix
         /// </summary>
         public List<Configurador> ListaConfiguracao { get; set; }
 
+        private static readonly object travaPedido = new object();
+
         /// <summary>
         /// Construtor Publico da classe Receber
         /// </summary>
@@ -760,43 +762,47 @@ namespace Integradora.Galvovio.BelviRix
             decimal numeroPedidoBonificado = 0;
 
             PCPedctemp ptmPedcidoWithor = null;
-            try
+            //coloca um delay program para dar tempo de gravar o pedido que esta em andamento antes de eu validar se existe o mesmo pedido para gravar ...
+
+
+            for (int i = 1; i <= 2; i++)
             {
-                //coloca um delay program para dar tempo de gravar o pedido que esta em andamento antes de eu validar se existe o mesmo pedido para gravar ...
+                Random rnd = new Random();
+                System.Threading.Thread.Sleep(rnd.Next(1, 7) * 1000);
+            }
 
-
-                for (int i = 1; i <= 2; i++)
+            // The check and the mark below run under one lock, so that two concurrent deliveries
+            // of the same order cannot both pass them.
+            lock (travaPedido)
+            {
+                try
                 {
-                    Random rnd = new Random();
-                    System.Threading.Thread.Sleep(rnd.Next(1, 7) * 1000);
-                }
-
-
-                ptmPedcidoWithor = PCPedctemp.Listar(string.Format(@"NUMPEDRCA = {0}", Convert.ToDecimal(PedidoECommerce.orderId))).FirstOrDefault();
-                if (ptmPedcidoWithor != null)
-                {
-                    retorno.Mensagem = String.Format("EC-00000: Pedido {0} já existe no ERP.", PedidoECommerce.orderId);
-                    retorno.Sucesso = true;
-                    return retorno;
-                }
-                else
-                {
-                    if (BibliotecaGlobal.ultimoPedidoRecebidoProcessando.Equals(PedidoECommerce.orderId))
+                    ptmPedcidoWithor = PCPedctemp.Listar(string.Format(@"NUMPEDRCA = {0}", Convert.ToDecimal(PedidoECommerce.orderId))).FirstOrDefault();
+                    if (ptmPedcidoWithor != null)
                     {
-                        retorno.Mensagem = String.Format("EC-00000: Pedido {0} esta em processamento no ERP.", PedidoECommerce.orderId);
-                        retorno.Sucesso = false;
+                        retorno.Mensagem = String.Format("EC-00000: Pedido {0} já existe no ERP.", PedidoECommerce.orderId);
+                        retorno.Sucesso = true;
                         return retorno;
-
                     }
+                    else
+                    {
+                        if (BibliotecaGlobal.ultimoPedidoRecebidoProcessando.Equals(PedidoECommerce.orderId))
+                        {
+                            retorno.Mensagem = String.Format("EC-00000: Pedido {0} esta em processamento no ERP.", PedidoECommerce.orderId);
+                            retorno.Sucesso = false;
+                            return retorno;
+
+                        }
+                    }
+
+                }
+                catch
+                {
+                    ptmPedcidoWithor = null;
                 }
 
+                BibliotecaGlobal.ultimoPedidoRecebidoProcessando = PedidoECommerce.orderId;
             }
-            catch
-            {
-                ptmPedcidoWithor = null;
-            }
-
-            BibliotecaGlobal.ultimoPedidoRecebidoProcessando = PedidoECommerce.orderId;
 
             if (ptmPedcidoWithor == null)
             {
