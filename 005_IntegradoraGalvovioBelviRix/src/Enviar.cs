@@ -19,8 +19,8 @@ namespace Integradora.Galvovio.BelviRix
     public class Enviar : Comum
     {
         [DllImport("kernel32.dll", EntryPoint = "SetProcessWorkingSetSize")]
-        private static extern int SetProcessWorkingSetSize(IntPtr process, int
-        minimumWorkingSetSize, int maximumWorkingSetSize);
+        private static extern int SetProcessWorkingSetSize(IntPtr process, IntPtr
+        minimumWorkingSetSize, IntPtr maximumWorkingSetSize);
 
         public Integradora.BelviRix.Controle LojaECommerce { get; set; }
         public List<Configurador> ListaConfiguracao { get; set; }
@@ -243,7 +243,7 @@ namespace Integradora.Galvovio.BelviRix
                         bool enviouUnitario = false;
                         bool apagaRegistro = false;
 
-                        if (config.VendasPorEmbalagem)
+                        if (config != null && config.VendasPorEmbalagem)
                         {
                             List<string> codAuxEnvioPrincipal = new List<string>();
                             //ATUALIZAMOS O PRODUTO PRINCIPAL
@@ -388,7 +388,7 @@ namespace Integradora.Galvovio.BelviRix
 
 
 
-                        if (config.VendasPorEmbalagem)
+                        if (config != null && config.VendasPorEmbalagem)
                         {
                             List<string> codAuxEnvioPrincipal = new List<string>();
                             //ATUALIZAMOS O PRODUTO PRINCIPAL
@@ -795,8 +795,8 @@ namespace Integradora.Galvovio.BelviRix
             Logs.Notify("Obtendo lista de registros na fila...");
 
             // Takes the oldest entries first, up to the configured batch size. Oracle ROWNUM is
-            // applied before ORDER BY, so the limit picks rows first and then sorts them.
-            List<PCEcommercefenrevanfila> lista = PCEcommercefenrevanfila.Listar($"ROWNUM <= {Settings.QuantidadeRegistroEnviar()} ORDER BY DTINCLUSAO ASC");
+            // applied before ORDER BY, so the rows are sorted in a subquery before the limit.
+            List<PCEcommercefenrevanfila> lista = PCEcommercefenrevanfila.Listar($"ROWID IN (SELECT RID FROM (SELECT ROWID RID FROM PCECOMMERCEFENREVANFILA ORDER BY DTINCLUSAO ASC) F WHERE ROWNUM <= {Settings.QuantidadeRegistroEnviar()}) ORDER BY DTINCLUSAO ASC");
 
             Logs.Notify($"{lista.Count} registros obtidos.");
 
@@ -851,7 +851,7 @@ namespace Integradora.Galvovio.BelviRix
             PlatformID.Win32NT)
             {
                 SetProcessWorkingSetSize(System.Diagnostics.Process.GetCurrentProcess().Handle,
-                -1, -1);
+                (IntPtr)(-1), (IntPtr)(-1));
             }
         }
         private static void extrairDadosDaObservacao(PCEcommercefenrevanfila item)
@@ -866,8 +866,8 @@ namespace Integradora.Galvovio.BelviRix
         }
         /// <summary>
         /// Sends an order position to the store. The return value decides whether the queue entry
-        /// is removed: true for a null record or CANB, otherwise the platform's reply to the main
-        /// status post.
+        /// is removed: true for a null record or CANB, false when the branch has no configuration,
+        /// otherwise the platform's reply to the main status post.
         /// </summary>
         public bool SendPosicaoPedido(SelectPedido registro, string codFilial, bool segundoPedido, bool validarFormaPagamento, string Observacao)
         {
@@ -903,7 +903,7 @@ namespace Integradora.Galvovio.BelviRix
             {
                 Configurador config = ObterConfiguracaoFilial(codFilial);
                 StatusPedido siglaStatus;
-                if (registro != null)
+                if (config != null)
                 {
                     siglaStatus = Tipos.ObterSiglaStatusPedido(registro.Posicaoecommerce);
                     var invInfo = new InvoiceInfo();

@@ -25,6 +25,8 @@ namespace Integradora.Galvovio.BelviRix
         /// </summary>
         public List<Configurador> ListaConfiguracao { get; set; }
 
+        private static readonly object travaPedido = new object();
+
         /// <summary>
         /// Construtor Publico da classe Receber
         /// </summary>
@@ -101,11 +103,14 @@ namespace Integradora.Galvovio.BelviRix
                             {
                                 try
                                 {
-
+                                    retorno.Sucesso = true;
 
                                     switch (PagamentoECommerce.status)
                                     {
                                         case "AP":
+                                            // Only the approval's writes join the transaction: the
+                                            // cancellation below commits on a connection of its own.
+                                            Transaction.Current = transacao;
                                             try
                                             {
                                                 List<PCPresttemp> ListaParcela = PCPresttemp.Listar(string.Format(@"CONFIRMADO <> 'S' 
@@ -114,7 +119,7 @@ namespace Integradora.Galvovio.BelviRix
                                                 foreach (PCPresttemp parc in ListaParcela)
                                                 {
                                                     parc.Confirmado = "S";
-                                                    retorno.Sucesso = parc.Gravar();
+                                                    retorno.Sucesso = retorno.Sucesso && parc.Gravar();
                                                     retorno.Mensagem = "Gravado com sucesso";
                                                 }
                                             }
@@ -163,15 +168,24 @@ namespace Integradora.Galvovio.BelviRix
                                             break;
                                     }
 
-                                    retorno.Sucesso = true;
-
-                                    transacao.Commit();
+                                    if (retorno.Sucesso)
+                                    {
+                                        transacao.Commit();
+                                    }
+                                    else
+                                    {
+                                        transacao.Rollback();
+                                    }
                                 }
                                 catch (Exception @ex)
                                 {
                                     transacao.Rollback();
                                     retorno.Sucesso = false;
                                     retorno.Mensagem = String.Format("EC-00100: Erro ao gravar o pedido: {0}", @ex.ToString());
+                                }
+                                finally
+                                {
+                                    Transaction.Current = null;
                                 }
                             }
 
@@ -291,6 +305,7 @@ namespace Integradora.Galvovio.BelviRix
 
             using (CommittableTransaction transacao = new CommittableTransaction())
             {
+                Transaction.Current = transacao;
                 try
                 {
                     clienteGalvovio.Dtultalter = clienteGalvovio.DataHoraServidor();
@@ -507,6 +522,10 @@ namespace Integradora.Galvovio.BelviRix
                     retorno.Sucesso = false;
                     retorno.Mensagem = @ex.ToString();
                     retorno.Codigo = 0;
+                }
+                finally
+                {
+                    Transaction.Current = null;
                 }
             }
             return retorno;
@@ -743,43 +762,47 @@ namespace Integradora.Galvovio.BelviRix
             decimal numeroPedidoBonificado = 0;
 
             PCPedctemp ptmPedcidoWithor = null;
-            try
+            //coloca um delay program para dar tempo de gravar o pedido que esta em andamento antes de eu validar se existe o mesmo pedido para gravar ...
+
+
+            for (int i = 1; i <= 2; i++)
             {
-                //coloca um delay program para dar tempo de gravar o pedido que esta em andamento antes de eu validar se existe o mesmo pedido para gravar ...
+                Random rnd = new Random();
+                System.Threading.Thread.Sleep(rnd.Next(1, 7) * 1000);
+            }
 
-
-                for (int i = 1; i <= 2; i++)
+            // The check and the mark below run under one lock, so that two concurrent deliveries
+            // of the same order cannot both pass them.
+            lock (travaPedido)
+            {
+                try
                 {
-                    Random rnd = new Random();
-                    System.Threading.Thread.Sleep(rnd.Next(1, 7) * 1000);
-                }
-
-
-                ptmPedcidoWithor = PCPedctemp.Listar(string.Format(@"NUMPEDRCA = {0}", Convert.ToDecimal(PedidoECommerce.orderId))).FirstOrDefault();
-                if (ptmPedcidoWithor != null)
-                {
-                    retorno.Mensagem = String.Format("EC-00000: Pedido {0} já existe no ERP.", PedidoECommerce.orderId);
-                    retorno.Sucesso = true;
-                    return retorno;
-                }
-                else
-                {
-                    if (BibliotecaGlobal.ultimoPedidoRecebidoProcessando.Equals(PedidoECommerce.orderId))
+                    ptmPedcidoWithor = PCPedctemp.Listar(string.Format(@"NUMPEDRCA = {0}", Convert.ToDecimal(PedidoECommerce.orderId))).FirstOrDefault();
+                    if (ptmPedcidoWithor != null)
                     {
-                        retorno.Mensagem = String.Format("EC-00000: Pedido {0} esta em processamento no ERP.", PedidoECommerce.orderId);
-                        retorno.Sucesso = false;
+                        retorno.Mensagem = String.Format("EC-00000: Pedido {0} já existe no ERP.", PedidoECommerce.orderId);
+                        retorno.Sucesso = true;
                         return retorno;
-
                     }
+                    else
+                    {
+                        if (BibliotecaGlobal.ultimoPedidoRecebidoProcessando.Equals(PedidoECommerce.orderId))
+                        {
+                            retorno.Mensagem = String.Format("EC-00000: Pedido {0} esta em processamento no ERP.", PedidoECommerce.orderId);
+                            retorno.Sucesso = false;
+                            return retorno;
+
+                        }
+                    }
+
+                }
+                catch
+                {
+                    ptmPedcidoWithor = null;
                 }
 
+                BibliotecaGlobal.ultimoPedidoRecebidoProcessando = PedidoECommerce.orderId;
             }
-            catch
-            {
-                ptmPedcidoWithor = null;
-            }
-
-            BibliotecaGlobal.ultimoPedidoRecebidoProcessando = PedidoECommerce.orderId;
 
             if (ptmPedcidoWithor == null)
             {
@@ -1333,6 +1356,7 @@ namespace Integradora.Galvovio.BelviRix
                     string msgistralog = String.Empty;
                     using (CommittableTransaction transacao = new CommittableTransaction())
                     {
+                        Transaction.Current = transacao;
                         try
                         {
                             if (retorno.Sucesso)
@@ -1346,7 +1370,8 @@ namespace Integradora.Galvovio.BelviRix
                             }
 
                             #region Grava Pedido Bonificado na Tabela PCPEDCTemp
-                            if (listaPedidoItemBonificado.Count() > 0)
+                            // Not after a failed save of the sale order, whose failure stands.
+                            if (listaPedidoItemBonificado.Count() > 0 && (retorno.Sucesso || listaPedidoItem.Count() == 0))
                             {
                                 ptmPedcidoWithor.OID = string.Empty;
                                 ptmPedcidoWithor.Condvenda = 5;
@@ -1385,9 +1410,9 @@ namespace Integradora.Galvovio.BelviRix
 
                                     if (obj1 != null)
                                     {
-                                        if (obj1.Valor == "N")
+                                        if (obj1.Valor == "S")
                                         {
-                                            validarLimite = !PCClient.TemLimite(ptmPedcidoWithor.Codcli, valorTotalPedidoNormal);
+                                            validarLimite = false;
                                         }
                                     }
 
@@ -1402,12 +1427,24 @@ namespace Integradora.Galvovio.BelviRix
 
 
 
-                            transacao.Commit();
+                            if (retorno.Sucesso)
+                            {
+                                transacao.Commit();
+                            }
+                            else
+                            {
+                                transacao.Rollback();
+                            }
                         }
                         catch (Exception @ex)
                         {
                             transacao.Rollback();
+                            retorno.Sucesso = false;
                             retorno.Mensagem = String.Format("EC-00000: Erro ao gravar o pedido: {0}", @ex.ToString());
+                        }
+                        finally
+                        {
+                            Transaction.Current = null;
                         }
                     }
 
@@ -1481,7 +1518,7 @@ namespace Integradora.Galvovio.BelviRix
                 catch (Exception @ex)
                 {
                     retorno.Mensagem = String.Format("EC-00000: Erro na importação do pedido: {0}", @ex.ToString());
-                    retorno.Sucesso = true;
+                    retorno.Sucesso = false;
                 }
             }
             else
@@ -1593,8 +1630,6 @@ namespace Integradora.Galvovio.BelviRix
                     retorno = IntegrarPedido(numPedido, codRCA);
                     transacao.Commit();
                     GerarLog("ExecutarIntegradora", String.Format("Concluido a integradora do Galvovio no pedido: {0}", numPedido.ToString()));
-
-                    retorno = true;
                 }
                 catch (Exception @ex)
                 {

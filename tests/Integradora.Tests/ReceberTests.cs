@@ -72,6 +72,16 @@ namespace Integradora.Tests
             Assert.Equal(1, Banco.Contar("PCCLIENT", "CODCLI = 7172 AND CLIENTE = 'JA CADASTRADO' AND SITUACAOECOMMERCEFENREVAN = 'PEN' AND ENDERENT = 'RUA NOVA' AND TELENT = '6230000071' AND TELCELENT = '62990000071'"));
         }
 
+        [Fact]
+        public void ReceberClienteGravaComOutraFilialSemLinhaEmPcfilial()
+        {
+            Filial();
+            Banco.Executar("INSERT INTO PCECOMMERCEFENREVAN (CODFILIAL, MATRICULA) VALUES ('72', 7201)");
+
+            Assert.Equal("PEN", Cliente(NovoCliente(71000000000474, "Rua Setenta e Quatro")));
+            Assert.Equal(1, Banco.Contar("PCCLIENT", "CGCENT = '71000000000474'"));
+        }
+
         private static Ped.integrateOrderResponse Pedido(Ped.order pedido)
         {
             return new OrderServices().ReceberPedido(new Ped.integrateOrderRequest1(new Ped.integrateOrderRequest { order = pedido })).integrateOrderResponse;
@@ -116,6 +126,30 @@ namespace Integradora.Tests
             Assert.Equal(1, Banco.Contar("PCCLIENT", "CGCENT = '71000000000373'"));
         }
 
+        private static void PedidoAPrazo()
+        {
+            Ped.order pedido = NovoPedido("719005");
+            pedido.deliveries[0].orderLineList = new[] { new Ped.orderLine { sku = "7100000000074", quantity = 2, listPrice = 25m, salePrice = 25m } };
+            pedido.paymentList = new[] { new Ped.payment { Item = new Ped.creditCardPayment { paymentType = "CRL-7", value = 50m } } };
+            Pedido(pedido);
+        }
+
+        [Fact]
+        public void ReceberPedidoAPrazoSemLimiteNaoCancelaQuandoAFilialAceitaVendaBloqueada()
+        {
+            Filial();
+            Banco.Executar("INSERT INTO PCPARAMFILIAL (CODFILIAL, NOME, VALOR) VALUES ('71', 'CON_ACEITAVENDABLOQ', 'S')",
+                "INSERT INTO PCPRODUT (CODPROD, CODAUXILIAR, DESCRICAO, QTUNIT, QTUNITCX, USAECOMMERCEFENREVAN) VALUES (7104, 7100000000074, 'PRODUTO 7104', 1, 1, 'S')");
+            // A paid-on-credit order posts its position through the store's tracking proxy; under
+            // Mono, creating that proxy leaves the domain reading System.Web's configuration only,
+            // so the order goes in through a domain of its own.
+            AppDomain dominio = AppDomain.CreateDomain("PedidoAPrazo", null, AppDomain.CurrentDomain.SetupInformation);
+            dominio.DoCallBack(PedidoAPrazo);
+            AppDomain.Unload(dominio);
+
+            Assert.Equal(1, Banco.Contar("PCPEDC", "NUMPEDCLI = '719005' AND POSICAO = 'L'"));
+        }
+
         [Fact]
         public void ReceberPedidoSemClienteEntregaOuPagamentoERecusado()
         {
@@ -157,6 +191,19 @@ namespace Integradora.Tests
             Assert.Equal("Pedido cancelado com sucesso!", reprovado.statusMessage);
             Assert.Equal(1, Banco.Contar("PCPEDC", "NUMPED = 7190041 AND POSICAO = 'C'"));
             Assert.Equal(1, Banco.Contar("PCNFCAN", "NUMPED = 7190041 AND CODFUNCCANC = 7101 AND MOTIVO = 'Reprovado Ecommerce'"));
+        }
+
+        [Fact]
+        public void ConfirmarPagamentoReprovadoDePedidoFaturadoFalha()
+        {
+            Filial();
+            Banco.Executar("INSERT INTO PCPEDCTEMP (NUMPEDWEB, NUMPED, CONDVENDA, CODFILIAL, INTEGRADORA, IMPORTADO) VALUES (719006, 7190061, 1, '71', 29, 'S')",
+                "INSERT INTO PCPEDC (NUMPED, POSICAO) VALUES (7190061, 'F')");
+
+            Pag.confirmPaymentResponse reprovado = Pagamento("719006", "RP");
+
+            Assert.False(reprovado.success);
+            Assert.Equal("Pedido 7190061 já faturado.", reprovado.statusMessage);
         }
 
         /// <summary>
