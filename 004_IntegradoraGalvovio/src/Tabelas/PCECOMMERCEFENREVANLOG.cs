@@ -12,6 +12,7 @@ namespace Integradora.Galvovio.Tabelas
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using System.Transactions;
     using System.Xml.Serialization;
     using Integradora.BancoDados;
     using Integradora.Biblioteca.Tools;
@@ -83,19 +84,23 @@ namespace Integradora.Galvovio.Tabelas
         }
 
         /// <summary>
-        /// Writes one row stamped with the server time. Never throws: a row that cannot be written
-        /// goes to the text log instead.
+        /// Writes one row stamped with the server time, outside the caller's transaction, so that a
+        /// rollback keeps it. Never throws: a row that cannot be written goes to the text log
+        /// instead.
         /// </summary>
         public static void GravarLog(string origem, string metodo, string mensagem)
         {
             try
             {
-                PCEcommercefenrevanlog log = new PCEcommercefenrevanlog();
-                log.Origem = origem;
-                log.Metodo = metodo;
-                log.Mensagem = mensagem;
-                log.Data = log.DataHoraServidor();
-                log.Gravar();
+                using (new TransactionScope(TransactionScopeOption.Suppress))
+                {
+                    PCEcommercefenrevanlog log = new PCEcommercefenrevanlog();
+                    log.Origem = origem;
+                    log.Metodo = metodo;
+                    log.Mensagem = mensagem;
+                    log.Data = log.DataHoraServidor();
+                    log.Gravar();
+                }
             }
             catch (Exception ex)
             {
