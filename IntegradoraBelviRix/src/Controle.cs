@@ -23,9 +23,7 @@ namespace Integradora.BelviRix
 
         private ICredentials ChaveAcesso(Configurador configuracao)
         {
-            ICredentials caCredentials = new NetworkCredential(configuracao.UsuarioECommerce, configuracao.SenhaECommerce);
-
-            return caCredentials;
+            return new NetworkCredential(configuracao.UsuarioECommerce, configuracao.SenhaECommerce);
         }
 
         /// <summary>
@@ -39,7 +37,7 @@ namespace Integradora.BelviRix
             try
             {
                 ws = new WebServiceEstoque.StockServices();
-                ws.Timeout = (TempoEspera());
+                ws.Timeout = TempoEspera();
                 // This must come before Credentials. Setting UseDefaultCredentials replaces the
                 // Credentials property (false sets it to null), so the reverse order would drop
                 // the login. It also marks the choice as explicit, so the proxy's Url setter later
@@ -64,7 +62,7 @@ namespace Integradora.BelviRix
             try
             {
                 ws = new WebServiceCliente.CustomerServices();
-                ws.Timeout = (TempoEspera());
+                ws.Timeout = TempoEspera();
                 ws.UseDefaultCredentials = false;
                 ws.Credentials = ChaveAcesso(configuracao);
                 ws.Url = configuracao.WSDLCliente;
@@ -88,7 +86,7 @@ namespace Integradora.BelviRix
                 // precedes Credentials here.
                 ws = new WebServiceLimite.VoucherServices()
                 {
-                    Timeout = (TempoEspera()),
+                    Timeout = TempoEspera(),
                     UseDefaultCredentials = false,
                     Credentials = ChaveAcesso(configuracao),
                     Url = configuracao.WSDLLimite
@@ -110,7 +108,7 @@ namespace Integradora.BelviRix
             try
             {
                 ws = new WebServicePreco.PriceService();
-                ws.Timeout = (TempoEspera());
+                ws.Timeout = TempoEspera();
                 ws.UseDefaultCredentials = false;
                 ws.Credentials = ChaveAcesso(configuracao);
                 ws.Url = configuracao.WSDLPreco;
@@ -131,7 +129,7 @@ namespace Integradora.BelviRix
             try
             {
                 ws = new WebServicePedido.TrackingServicesMediator_ep();
-                ws.Timeout = (TempoEspera());
+                ws.Timeout = TempoEspera();
                 ws.UseDefaultCredentials = false;
                 ws.Credentials = ChaveAcesso(configuracao);
                 ws.Url = configuracao.WSDLPosicao;
@@ -180,7 +178,7 @@ namespace Integradora.BelviRix
 
             Logs.Notify("Gerando arquivo XML de estoque para cod de barra: " + codigoBarra);
             // HH is a 24-hour clock, so 09:15:30.123 and 21:15:30.123 produce different suffixes.
-            XML.Export(parametrosEstoque, codigoBarra.ToString() + "_estoque_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss_fff"));
+            XML.Export(parametrosEstoque, codigoBarra + "_estoque_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss_fff"));
 
             WebServiceEstoque.setStockResponse respostaEstoque = WebServiceExecutaEstoque(configuracao).setStock(parametrosEstoque);
 
@@ -240,10 +238,9 @@ namespace Integradora.BelviRix
             listaSku[0] = sku;
 
             Logs.Notify("Gerando arquivo XML de preço para cod de barra: " + codigoBarra.ToString());
-            XML.Export(listaSku, codigoBarra.ToString() + "_preco_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss_fff"));
+            XML.Export(listaSku, codigoBarra + "_preco_" + configuracao.UsuarioECommerce + "_" + DateTime.Now.ToString("yyyy_MM_dd_HH_mm_ss_fff"));
 
-            string respostaPreco = WebServiceExecutaPrecos(configuracao).integrateProductPriceFromSku(listaSku);
-            return respostaPreco;
+            return WebServiceExecutaPrecos(configuracao).integrateProductPriceFromSku(listaSku);
         }
 
         #endregion
