@@ -630,11 +630,11 @@ namespace Integradora.Galvovio.BelviRix
                     customerGroupIdSpecified = false,
                     createDate = clientePedido.createDt,
                     createDateSpecified = clientePedido.createDt != null ? true : false,
-                    customerId = Convert.ToInt64(clientePedido.customerId),
+                    customerId = clientePedido.customerId,
                     customerIdSpecified = clientePedido.customerId > 0 ? true : false,
                     customerType = Integradora.BelviRix.CustomerServices.customerCustomerType.COMPANY,
                     customerTypeSpecified = true,
-                    documentNr = Convert.ToInt64(clientePedido.documentNumber),
+                    documentNr = clientePedido.documentNumber,
                     documentNrSpecified = clientePedido.documentNumber > 0 ? true : false,
                     email = clientePedido.email,
                     gender = clientePedido.gender == Integradora.BelviRix.OrderServices.customerGender.MASCULINO ? Integradora.BelviRix.CustomerServices.customerGender.MASCULINO : Integradora.BelviRix.CustomerServices.customerGender.FEMININO,
@@ -707,7 +707,7 @@ namespace Integradora.Galvovio.BelviRix
             try
             {
                 retorno.address = enderecoPedido.address1;
-                retorno.addressId = Convert.ToInt32(enderecoPedido.addressId);
+                retorno.addressId = enderecoPedido.addressId;
                 retorno.additionalInfo = enderecoPedido.additionalInfo;
                 retorno.addressExtra1 = enderecoPedido.addressExtraField1;
                 retorno.addressExtra2 = enderecoPedido.addressExtraField2;
