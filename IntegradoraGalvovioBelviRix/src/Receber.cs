@@ -390,7 +390,7 @@ namespace Integradora.Galvovio.BelviRix
                                 {
                                     if (phoneCliente != null)
                                     {
-                                        if (phoneCliente.phoneTp == 1)
+                                        if (phoneCliente.phoneTp == (int)custemerTypePhoneType.REE_FONE)
                                         {
                                             clienteGalvovio.Telent = phoneCliente.areaCd + phoneCliente.phoneNr.ToString();
                                             clienteGalvovio.Telcom = phoneCliente.areaCd + phoneCliente.phoneNr.ToString();
