@@ -1406,11 +1406,11 @@ namespace Integradora.Galvovio.BelviRix
                                     sb.AppendLine("CODFILIAL = '" + configuracao.CodFilial + "'");
                                     sb.AppendLine("  AND NOME = 'CON_ACEITAVENDABLOQ'");
 
-                                    PCParamFilial obj1 = PCParamFilial.Listar(sb.ToString()).FirstOrDefault();
+                                    PCParamFilial parametroAceitaVendaBloqueada = PCParamFilial.Listar(sb.ToString()).FirstOrDefault();
 
-                                    if (obj1 != null)
+                                    if (parametroAceitaVendaBloqueada != null)
                                     {
-                                        if (obj1.Valor == "S")
+                                        if (parametroAceitaVendaBloqueada.Valor == "S")
                                         {
                                             validarLimite = false;
                                         }
