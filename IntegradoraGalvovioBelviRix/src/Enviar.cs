@@ -1010,7 +1010,7 @@ namespace Integradora.Galvovio.BelviRix
 
                                 if (!string.IsNullOrEmpty(idKit))
                                 {
-                                    skuStatus.kitSkuId = idKit.ToString();
+                                    skuStatus.kitSkuId = idKit;
                                 }
 
 
