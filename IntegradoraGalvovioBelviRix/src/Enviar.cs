@@ -1039,7 +1039,7 @@ namespace Integradora.Galvovio.BelviRix
                             if (segundoPedido & resultado & podeEnviarFAT)
                             {
                                 siglaStatus = Tipos.ObterSiglaStatusPedido("FAT");
-                                bool resultadoSincronizarPedido = LojaECommerce.PosicionarPedido(
+                                LojaECommerce.PosicionarPedido(
                                    config,
                                    Convert.ToInt64(registro.Numpedrca),
                                    siglaStatus,
@@ -1115,8 +1115,7 @@ namespace Integradora.Galvovio.BelviRix
         {
             string filtro = $@"NUMPEDWEB = (SELECT numpedweb FROM pcpedctemp WHERE rowid = '{ValorTexto(rowId)}')   
                                                         AND CODFILIAL = '{ValorTexto(codfilial)}'";
-            List<SelectPedido> retorno = SelectPedido.Listar(filtro, config);
-            return retorno;
+            return SelectPedido.Listar(filtro, config);
         }
 
         /// <summary>
