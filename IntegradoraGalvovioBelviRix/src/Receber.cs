@@ -761,7 +761,7 @@ namespace Integradora.Galvovio.BelviRix
             decimal numeroPedidoNormal = 0;
             decimal numeroPedidoBonificado = 0;
 
-            PCPedctemp ptmPedcidoWithor = null;
+            PCPedctemp pedidoGalvovio = null;
             //coloca um delay program para dar tempo de gravar o pedido que esta em andamento antes de eu validar se existe o mesmo pedido para gravar ...
 
 
@@ -777,8 +777,8 @@ namespace Integradora.Galvovio.BelviRix
             {
                 try
                 {
-                    ptmPedcidoWithor = PCPedctemp.Listar(string.Format(@"NUMPEDRCA = {0}", Convert.ToDecimal(PedidoECommerce.orderId))).FirstOrDefault();
-                    if (ptmPedcidoWithor != null)
+                    pedidoGalvovio = PCPedctemp.Listar(string.Format(@"NUMPEDRCA = {0}", Convert.ToDecimal(PedidoECommerce.orderId))).FirstOrDefault();
+                    if (pedidoGalvovio != null)
                     {
                         retorno.Mensagem = String.Format("EC-00000: Pedido {0} já existe no ERP.", PedidoECommerce.orderId);
                         retorno.Sucesso = true;
@@ -798,13 +798,13 @@ namespace Integradora.Galvovio.BelviRix
                 }
                 catch
                 {
-                    ptmPedcidoWithor = null;
+                    pedidoGalvovio = null;
                 }
 
                 BibliotecaGlobal.ultimoPedidoRecebidoProcessando = PedidoECommerce.orderId;
             }
 
-            if (ptmPedcidoWithor == null)
+            if (pedidoGalvovio == null)
             {
                 retorno = ClientePedido_Para_Cadastro(codigoFilial, PedidoECommerce.customer, PedidoECommerce.billingAddress, PedidoECommerce.deliveries);
                 if (!retorno.Sucesso)
@@ -846,7 +846,7 @@ namespace Integradora.Galvovio.BelviRix
 
                 try
                 {
-                    ptmPedcidoWithor = new PCPedctemp();
+                    pedidoGalvovio = new PCPedctemp();
                     List<PCPeditemp> listaPedidoItem = new List<PCPeditemp>();
                     List<PCPeditemp> listaPedidoItemBonificado = new List<PCPeditemp>();
                     List<PCPresttemp> listaPedidoParcela = new List<PCPresttemp>();
@@ -875,7 +875,7 @@ namespace Integradora.Galvovio.BelviRix
                         }
 
                         // salvar o codigo do pedido ...
-                        ptmPedcidoWithor.Codcli = clienteGalvovio.Codcli;
+                        pedidoGalvovio.Codcli = clienteGalvovio.Codcli;
                     }
                     catch (Exception @ex)
                     {
@@ -904,29 +904,29 @@ namespace Integradora.Galvovio.BelviRix
                                                                                                  AND CODUSUR in ({1},{2})", configuracao.coddistribuicao, clienteGalvovio.Codusur1, codusur2));
                                     if (lusuarios != null)
                                     {
-                                        ptmPedcidoWithor.Codusur = lusuarios.FirstOrDefault().Codusur;
+                                        pedidoGalvovio.Codusur = lusuarios.FirstOrDefault().Codusur;
                                     }
                                 }
                                 catch
                                 {
-                                    ptmPedcidoWithor.Codusur = configuracao.Codusur;
+                                    pedidoGalvovio.Codusur = configuracao.Codusur;
                                 }
-                                if (ptmPedcidoWithor.Codusur <= 0)
-                                    ptmPedcidoWithor.Codusur = configuracao.Codusur;
+                                if (pedidoGalvovio.Codusur <= 0)
+                                    pedidoGalvovio.Codusur = configuracao.Codusur;
                             }
                         }
 
-                        if (ptmPedcidoWithor.Codusur <= 0)
-                            ptmPedcidoWithor.Codusur = Convert.ToDecimal(clienteGalvovio.Codusurecommerce);
+                        if (pedidoGalvovio.Codusur <= 0)
+                            pedidoGalvovio.Codusur = Convert.ToDecimal(clienteGalvovio.Codusurecommerce);
 
-                        if (ptmPedcidoWithor.Codusur <= 0)
-                            ptmPedcidoWithor.Codusur = Convert.ToDecimal(clienteGalvovio.Codusur1);
+                        if (pedidoGalvovio.Codusur <= 0)
+                            pedidoGalvovio.Codusur = Convert.ToDecimal(clienteGalvovio.Codusur1);
 
-                        if (ptmPedcidoWithor.Codusur <= 0)
-                            ptmPedcidoWithor.Codusur = configuracao.Codusur;
+                        if (pedidoGalvovio.Codusur <= 0)
+                            pedidoGalvovio.Codusur = configuracao.Codusur;
 
-                        if (ptmPedcidoWithor.Codplpag <= 0)
-                            ptmPedcidoWithor.Codplpag = configuracao.CodPlPag_avista;
+                        if (pedidoGalvovio.Codplpag <= 0)
+                            pedidoGalvovio.Codplpag = configuracao.CodPlPag_avista;
                     }
                     catch (Exception @ex)
                     {
@@ -939,48 +939,48 @@ namespace Integradora.Galvovio.BelviRix
 
                     try
                     {
-                        if (String.IsNullOrEmpty(ptmPedcidoWithor.Codcob))
-                            ptmPedcidoWithor.Codcob = configuracao.CodCob_avista;
+                        if (String.IsNullOrEmpty(pedidoGalvovio.Codcob))
+                            pedidoGalvovio.Codcob = configuracao.CodCob_avista;
 
-                        ptmPedcidoWithor.Data = PedidoECommerce.purchaseDate;
-                        ptmPedcidoWithor.Codfilial = configuracao.CodFilialPrinc;
-                        ptmPedcidoWithor.Codfilialnf = configuracao.CodFilialPrinc;
+                        pedidoGalvovio.Data = PedidoECommerce.purchaseDate;
+                        pedidoGalvovio.Codfilial = configuracao.CodFilialPrinc;
+                        pedidoGalvovio.Codfilialnf = configuracao.CodFilialPrinc;
                         if (configuracao.CodFilialPrinc != configuracao.CodFilial)
                         {
-                            ptmPedcidoWithor.Codfilialprinc = configuracao.CodFilial;
-                            ptmPedcidoWithor.Seriemanif = configuracao.CodFilial;
+                            pedidoGalvovio.Codfilialprinc = configuracao.CodFilial;
+                            pedidoGalvovio.Seriemanif = configuracao.CodFilial;
                         }
-                        ptmPedcidoWithor.Dtinclusao = ptmPedcidoWithor.DataHoraServidor();
-                        ptmPedcidoWithor.Dtaberturapedpalm = ptmPedcidoWithor.Dtinclusao;
-                        ptmPedcidoWithor.Dtfechamentopedpalm = ptmPedcidoWithor.Dtinclusao;
-                        ptmPedcidoWithor.Dtimportacao = ptmPedcidoWithor.Dtinclusao;
-                        ptmPedcidoWithor.Hora = ptmPedcidoWithor.Dtinclusao.Hour;
-                        ptmPedcidoWithor.Minuto = ptmPedcidoWithor.Dtinclusao.Minute;
-                        ptmPedcidoWithor.Baixaestcli = "N";
-                        ptmPedcidoWithor.Baixaestloja = "S";
-                        ptmPedcidoWithor.Vlfrete = PedidoECommerce.freightActualAmount;
+                        pedidoGalvovio.Dtinclusao = pedidoGalvovio.DataHoraServidor();
+                        pedidoGalvovio.Dtaberturapedpalm = pedidoGalvovio.Dtinclusao;
+                        pedidoGalvovio.Dtfechamentopedpalm = pedidoGalvovio.Dtinclusao;
+                        pedidoGalvovio.Dtimportacao = pedidoGalvovio.Dtinclusao;
+                        pedidoGalvovio.Hora = pedidoGalvovio.Dtinclusao.Hour;
+                        pedidoGalvovio.Minuto = pedidoGalvovio.Dtinclusao.Minute;
+                        pedidoGalvovio.Baixaestcli = "N";
+                        pedidoGalvovio.Baixaestloja = "S";
+                        pedidoGalvovio.Vlfrete = PedidoECommerce.freightActualAmount;
 
                         numeroPedidoNormal = Convert.ToDecimal(PedidoECommerce.orderId);
                         numeroPedidoBonificado = numeroPedidoNormal;
-                        ptmPedcidoWithor.Numpedcli = numeroPedidoNormal.ToString();
-                        ptmPedcidoWithor.Numpedweb = numeroPedidoNormal;
-                        ptmPedcidoWithor.Numpedrca = numeroPedidoNormal;
-                        ptmPedcidoWithor.Numpedorigem = Convert.ToDecimal(PedidoECommerce.orderMasterId);
-                        ptmPedcidoWithor.Tipointegracao = "W";
-                        ptmPedcidoWithor.Validarnivelvenda = "N";
-                        ptmPedcidoWithor.Vldescontocupom = 0;
-                        ptmPedcidoWithor.Vldescontofinanceiro = 0;
-                        ptmPedcidoWithor.Vlentrada = 0;
-                        ptmPedcidoWithor.Vlfretenf = 0;
-                        ptmPedcidoWithor.Vloutrasdesp = 0;
-                        ptmPedcidoWithor.Vltroco = 0;
-                        ptmPedcidoWithor.Condvenda = 1;
-                        ptmPedcidoWithor.Origemped = "W";
-                        ptmPedcidoWithor.Integradora = 29;
-                        ptmPedcidoWithor.Importado = "N";
-                        ptmPedcidoWithor.Codautorizacaotef = 0;
+                        pedidoGalvovio.Numpedcli = numeroPedidoNormal.ToString();
+                        pedidoGalvovio.Numpedweb = numeroPedidoNormal;
+                        pedidoGalvovio.Numpedrca = numeroPedidoNormal;
+                        pedidoGalvovio.Numpedorigem = Convert.ToDecimal(PedidoECommerce.orderMasterId);
+                        pedidoGalvovio.Tipointegracao = "W";
+                        pedidoGalvovio.Validarnivelvenda = "N";
+                        pedidoGalvovio.Vldescontocupom = 0;
+                        pedidoGalvovio.Vldescontofinanceiro = 0;
+                        pedidoGalvovio.Vlentrada = 0;
+                        pedidoGalvovio.Vlfretenf = 0;
+                        pedidoGalvovio.Vloutrasdesp = 0;
+                        pedidoGalvovio.Vltroco = 0;
+                        pedidoGalvovio.Condvenda = 1;
+                        pedidoGalvovio.Origemped = "W";
+                        pedidoGalvovio.Integradora = 29;
+                        pedidoGalvovio.Importado = "N";
+                        pedidoGalvovio.Codautorizacaotef = 0;
 
-                        retorno.Codigo = ptmPedcidoWithor.Numpedrca;
+                        retorno.Codigo = pedidoGalvovio.Numpedrca;
                     }
                     catch (Exception @ex)
                     {
@@ -1062,7 +1062,7 @@ namespace Integradora.Galvovio.BelviRix
                                                                                                                            FROM PCFILIAL
                                                                                                                           WHERE PCFILIAL.CODIGO = '{1}'
                                                                                                                             AND NVL(PCFILIAL.UTILIZAVENDAPOREMBALAGEM,'N') = 'S')
-                                                                                                ", fatorconversao, ptmPedcidoWithor.Codfilial, codauxiliar)).FirstOrDefault();
+                                                                                                ", fatorconversao, pedidoGalvovio.Codfilial, codauxiliar)).FirstOrDefault();
                                                 if (emb != null)
                                                 {
                                                     codauxiliar = emb.Codauxiliar;
@@ -1073,13 +1073,13 @@ namespace Integradora.Galvovio.BelviRix
                                                 else
                                                 {
                                                     produto = null;
-                                                    GerarLog("GravarPedido", string.Format("EC-00000: Não existe cadastro de embalagem para o código de barra: {0} - Filial: {1} - Fator: {2}", codauxiliar, ptmPedcidoWithor.Codfilial, fatorconversao));
+                                                    GerarLog("GravarPedido", string.Format("EC-00000: Não existe cadastro de embalagem para o código de barra: {0} - Filial: {1} - Fator: {2}", codauxiliar, pedidoGalvovio.Codfilial, fatorconversao));
                                                 }
                                             }
                                             catch (Exception ex)
                                             {
                                                 produto = null;
-                                                GerarLog("GravarPedido", string.Format("EC-00000: Erro ao pesquisar a embalagem para o código de barra: {0} - Filial: {1} - Fator: {2} - Erro: {3}", codauxiliar, ptmPedcidoWithor.Codfilial, fatorconversao, @ex.ToString()));
+                                                GerarLog("GravarPedido", string.Format("EC-00000: Erro ao pesquisar a embalagem para o código de barra: {0} - Filial: {1} - Fator: {2} - Erro: {3}", codauxiliar, pedidoGalvovio.Codfilial, fatorconversao, @ex.ToString()));
                                             }
                                         }
 
@@ -1113,7 +1113,7 @@ namespace Integradora.Galvovio.BelviRix
                                                         case "M":
                                                             try
                                                             {
-                                                                PCProdfilial pcprodfilial = PCProdfilial.Listar(string.Format("CODFILIAL = '{0}' AND CODPROD = {1}", ptmPedcidoWithor.Codfilial, produto.Codprod)).FirstOrDefault();
+                                                                PCProdfilial pcprodfilial = PCProdfilial.Listar(string.Format("CODFILIAL = '{0}' AND CODPROD = {1}", pedidoGalvovio.Codfilial, produto.Codprod)).FirstOrDefault();
                                                                 fatorconversao = pcprodfilial.Multiplo;
                                                                 if (fatorconversao <= 0)
                                                                 {
@@ -1153,21 +1153,21 @@ namespace Integradora.Galvovio.BelviRix
                                                 QtUnitEmb = fatorconversao,
                                                 Pesobruto = produto.Pesobruto,
                                                 Pvenda = itemPedido.salePrice / fatorconversao,
-                                                Numpedrca = ptmPedcidoWithor.Numpedrca,
-                                                Numpedweb = ptmPedcidoWithor.Numpedweb,
+                                                Numpedrca = pedidoGalvovio.Numpedrca,
+                                                Numpedweb = pedidoGalvovio.Numpedweb,
                                                 Codprod = produto.Codprod,
-                                                Codcli = ptmPedcidoWithor.Codcli,
-                                                Codfilialretira = ptmPedcidoWithor.Codfilial,
-                                                Codplpag = ptmPedcidoWithor.Codplpag,
-                                                Codusur = ptmPedcidoWithor.Codusur,
-                                                Data = ptmPedcidoWithor.Data,
-                                                Dtinclusao = ptmPedcidoWithor.Dtinclusao,
-                                                Integradora = ptmPedcidoWithor.Integradora,
-                                                Numpedcli = ptmPedcidoWithor.Numpedcli,
+                                                Codcli = pedidoGalvovio.Codcli,
+                                                Codfilialretira = pedidoGalvovio.Codfilial,
+                                                Codplpag = pedidoGalvovio.Codplpag,
+                                                Codusur = pedidoGalvovio.Codusur,
+                                                Data = pedidoGalvovio.Data,
+                                                Dtinclusao = pedidoGalvovio.Dtinclusao,
+                                                Integradora = pedidoGalvovio.Integradora,
+                                                Numpedcli = pedidoGalvovio.Numpedcli,
                                                 Ptabela = itemPedido.listPrice / fatorconversao,
                                                 Qt_Faturada = 0,
-                                                Tipointegracao = ptmPedcidoWithor.Tipointegracao,
-                                                Transacao = ptmPedcidoWithor.Transacao,
+                                                Tipointegracao = pedidoGalvovio.Tipointegracao,
+                                                Transacao = pedidoGalvovio.Transacao,
                                                 Localizacao = itemPedido.sku
                                             };
 
@@ -1183,7 +1183,7 @@ namespace Integradora.Galvovio.BelviRix
                                             try
                                             {
                                                 preco = SelectPreco.Listar(string.Format(@"CODPROD = {0} 
-                                                                                             AND CODFILIAL = '{1}'", itempedido.Codprod, ptmPedcidoWithor.Codfilial), configuracao).FirstOrDefault();
+                                                                                             AND CODFILIAL = '{1}'", itempedido.Codprod, pedidoGalvovio.Codfilial), configuracao).FirstOrDefault();
                                             }
                                             catch
                                             {
@@ -1313,23 +1313,23 @@ namespace Integradora.Galvovio.BelviRix
                                             parcelapagamentoconfirmado = false;
                                             break;
                                         default:
-                                            parcela.Codcob = ptmPedcidoWithor.Codcob;
-                                            parcela.Codplpag = ptmPedcidoWithor.Codplpag;
+                                            parcela.Codcob = pedidoGalvovio.Codcob;
+                                            parcela.Codplpag = pedidoGalvovio.Codplpag;
                                             parcelapagamentoconfirmado = false;
                                             break;
                                     }
 
-                                    ptmPedcidoWithor.Codcob = parcela.Codcob;
-                                    ptmPedcidoWithor.Codplpag = parcela.Codplpag;
-                                    parcela.Codcli = ptmPedcidoWithor.Codcli;
-                                    parcela.Codusur = ptmPedcidoWithor.Codusur;
-                                    parcela.Dtemissao = ptmPedcidoWithor.Data;
-                                    parcela.Dtinclusao = ptmPedcidoWithor.Dtinclusao;
-                                    parcela.Integradora = ptmPedcidoWithor.Integradora;
-                                    parcela.Numpedweb = ptmPedcidoWithor.Numpedweb;
+                                    pedidoGalvovio.Codcob = parcela.Codcob;
+                                    pedidoGalvovio.Codplpag = parcela.Codplpag;
+                                    parcela.Codcli = pedidoGalvovio.Codcli;
+                                    parcela.Codusur = pedidoGalvovio.Codusur;
+                                    parcela.Dtemissao = pedidoGalvovio.Data;
+                                    parcela.Dtinclusao = pedidoGalvovio.Dtinclusao;
+                                    parcela.Integradora = pedidoGalvovio.Integradora;
+                                    parcela.Numpedweb = pedidoGalvovio.Numpedweb;
                                     parcela.Prest = (listaPedidoParcela.Count() + 1).ToString();
                                     parcela.Presttef = parcela.Prest;
-                                    parcela.Tipointegracao = ptmPedcidoWithor.Tipointegracao;
+                                    parcela.Tipointegracao = pedidoGalvovio.Tipointegracao;
                                     parcela.Valor = itempagamentoparcela.Item.value;
                                     parcela.NSUTef = itempagamentoparcela.Item.transactionId;
                                     parcela.Idtitulo = parcela.Proximo("DFSEQ_PCPRESTTEMP_IDTITULO");
@@ -1364,7 +1364,7 @@ namespace Integradora.Galvovio.BelviRix
                                 #region Grava Pedido Normal na Tabela PCPEDCTemp
                                 if (listaPedidoItem.Count() > 0)
                                 {
-                                    retorno = AplicarNoBanco(ptmPedcidoWithor, listaPedidoItem, listaPedidoParcela);
+                                    retorno = AplicarNoBanco(pedidoGalvovio, listaPedidoItem, listaPedidoParcela);
                                 }
                                 #endregion
                             }
@@ -1373,14 +1373,14 @@ namespace Integradora.Galvovio.BelviRix
                             // Not after a failed save of the sale order, whose failure stands.
                             if (listaPedidoItemBonificado.Count() > 0 && (retorno.Sucesso || listaPedidoItem.Count() == 0))
                             {
-                                ptmPedcidoWithor.OID = string.Empty;
-                                ptmPedcidoWithor.Condvenda = 5;
-                                ptmPedcidoWithor.Codcob = configuracao.CodCob_bonificacao;
-                                ptmPedcidoWithor.Codplpag = configuracao.CodPlPag_bonificacao;
-                                ptmPedcidoWithor.Numpedrca = numeroPedidoBonificado;
-                                ptmPedcidoWithor.Numpedweb = numeroPedidoBonificado;
+                                pedidoGalvovio.OID = string.Empty;
+                                pedidoGalvovio.Condvenda = 5;
+                                pedidoGalvovio.Codcob = configuracao.CodCob_bonificacao;
+                                pedidoGalvovio.Codplpag = configuracao.CodPlPag_bonificacao;
+                                pedidoGalvovio.Numpedrca = numeroPedidoBonificado;
+                                pedidoGalvovio.Numpedweb = numeroPedidoBonificado;
 
-                                retorno = AplicarNoBanco(ptmPedcidoWithor, listaPedidoItemBonificado, null);
+                                retorno = AplicarNoBanco(pedidoGalvovio, listaPedidoItemBonificado, null);
                             }
                             #endregion
 
@@ -1388,17 +1388,17 @@ namespace Integradora.Galvovio.BelviRix
                             {
                                 if (parcelapagamentoconfirmado)
                                 {
-                                    validarLimite = !PCClient.TemLimite(ptmPedcidoWithor.Codcli, valorTotalPedidoNormal);
+                                    validarLimite = !PCClient.TemLimite(pedidoGalvovio.Codcli, valorTotalPedidoNormal);
 
                                     Configurador configuracaoAgora = new Configurador();
 
                                     //Carregando o limite atual do cliente ...
-                                    List<SelectLimite> limite = SelectLimite.Listar(String.Format("CODCLI = {0}", ptmPedcidoWithor.Codcli),configuracaoAgora);
+                                    List<SelectLimite> limite = SelectLimite.Listar(String.Format("CODCLI = {0}", pedidoGalvovio.Codcli),configuracaoAgora);
                                     if (limite != null)
                                     {
                                         foreach (SelectLimite slimite in limite)
                                         {
-                                            GerarLog("GravarPedido", String.Format("Limite de crédito do cliente no momento de gravar o pedido {0} é de {1}", ptmPedcidoWithor.Numpedrca, slimite.Vlsaldolimite.ToString("C", new System.Globalization.CultureInfo("pt-BR"))));
+                                            GerarLog("GravarPedido", String.Format("Limite de crédito do cliente no momento de gravar o pedido {0} é de {1}", pedidoGalvovio.Numpedrca, slimite.Vlsaldolimite.ToString("C", new System.Globalization.CultureInfo("pt-BR"))));
                                         }
                                     }
 
@@ -1452,12 +1452,12 @@ namespace Integradora.Galvovio.BelviRix
                     if (retorno.Sucesso)
                     {
 
-                        retorno.Sucesso = ExecutarIntegradora(numeroPedidoNormal, ptmPedcidoWithor.Codusur, ptmPedcidoWithor.Condvenda);
+                        retorno.Sucesso = ExecutarIntegradora(numeroPedidoNormal, pedidoGalvovio.Codusur, pedidoGalvovio.Condvenda);
 
                         if (retorno.Sucesso && listaPedidoItemBonificado.Count() > 0 && numeroPedidoBonificado > 0)
                         {
                             GerarLog("GravarPedido", String.Format("Importar o pedido bonificado: {0}", numeroPedidoBonificado.ToString()));
-                            retorno.Sucesso = ExecutarIntegradora(numeroPedidoBonificado, ptmPedcidoWithor.Codusur, ptmPedcidoWithor.Condvenda);
+                            retorno.Sucesso = ExecutarIntegradora(numeroPedidoBonificado, pedidoGalvovio.Codusur, pedidoGalvovio.Condvenda);
                         }
 
                         if (clienteGalvovio.Dtexclusao != null)
