@@ -278,9 +278,9 @@ namespace Integradora.Galvovio.Tabelas
 		/// </summary>
 		public static List<PCPedioperlog> Listar(string where)
 		{
-			var cF = new Persistencia(OracleObjeto.GetStringConnection());
+			var banco = new Persistencia(OracleObjeto.GetStringConnection());
 
-			return cF.Listar<PCPedioperlog>(where);
+			return banco.Listar<PCPedioperlog>(where);
 		}
 
 		public static List<PCPedioperlog> Listar()
@@ -296,9 +296,9 @@ namespace Integradora.Galvovio.Tabelas
 		/// </summary>
 		public static Boolean Existe(string where)
 		{
-			var cF = new Persistencia(OracleObjeto.GetStringConnection());
+			var banco = new Persistencia(OracleObjeto.GetStringConnection());
 
-			return cF.Existe<PCPedioperlog>(where);
+			return banco.Existe<PCPedioperlog>(where);
 		}
 		#endregion
 	}
