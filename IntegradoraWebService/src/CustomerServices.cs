@@ -20,7 +20,7 @@ namespace Integradora.WebService
 
 			GerarMensagemErro("ReceberCliente", string.Format("Receber cliente, filial: {0}", string.IsNullOrEmpty(filial) ? "Sera usada a primeira filal das configurações da rotina 2697" : filial));
 
-            global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse1 response = new global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse1((object)new global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse());
+            global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse1 response = new global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse1(new global::Integradora.BelviRix.CustomerServices.notifyCustomerCreationResponse());
 			if (notifyCustomerCreationRequest != null)
 			{
 				try

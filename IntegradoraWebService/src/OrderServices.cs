@@ -18,7 +18,7 @@ namespace Integradora.WebService
                 filial = FenrevanBelviRix.ObterFilial();
             }
 			GerarMensagemErro("ReceberPedido", string.Format("Receber pedido - Filial: {0}", string.IsNullOrEmpty(filial) ? "Sera usada a primeira filal das configurações da rotina 2697" : filial));
-			global::Integradora.BelviRix.OrderServices.integrateOrderResponse1 response = new global::Integradora.BelviRix.OrderServices.integrateOrderResponse1((object)new global::Integradora.BelviRix.OrderServices.integrateOrderResponse());
+			global::Integradora.BelviRix.OrderServices.integrateOrderResponse1 response = new global::Integradora.BelviRix.OrderServices.integrateOrderResponse1(new global::Integradora.BelviRix.OrderServices.integrateOrderResponse());
 
 			try
 			{

@@ -18,7 +18,7 @@ namespace Integradora.WebService
 
 
 			GerarMensagemErro("ConfirmarPagamento", string.Format("Receber pagamento - Filial: {0}", string.IsNullOrEmpty(filial) ? "Sera usada a primeira filal das configurações da rotina 2697" : filial));
-			global::Integradora.BelviRix.PaymentServices.confirmPaymentResponse1 response = new global::Integradora.BelviRix.PaymentServices.confirmPaymentResponse1((object)new global::Integradora.BelviRix.PaymentServices.confirmPaymentResponse());
+			global::Integradora.BelviRix.PaymentServices.confirmPaymentResponse1 response = new global::Integradora.BelviRix.PaymentServices.confirmPaymentResponse1(new global::Integradora.BelviRix.PaymentServices.confirmPaymentResponse());
 			if (confirmPaymentRequest != null)
 			{
 				
