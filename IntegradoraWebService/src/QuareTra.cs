@@ -1436,7 +1436,7 @@ namespace Integradora.WebService
         {
             string filtro = "1=1";
 
-            List<VendedoresCliente> retornoPedido = new List<VendedoresCliente>();
+            List<VendedoresCliente> lista = new List<VendedoresCliente>();
 
             if (!string.IsNullOrEmpty(CNPJFilial))
             {
@@ -1453,14 +1453,14 @@ namespace Integradora.WebService
 
             if (GetUsaMedicamento())
             {
-                retornoPedido = VendedoresCliente.Listar(filtro);
+                lista = VendedoresCliente.Listar(filtro);
             }
             else
             {
-                retornoPedido = VendedoresCliente.ListarDistribuicao(filtro);
+                lista = VendedoresCliente.ListarDistribuicao(filtro);
             }
 
-            return retornoPedido;
+            return lista;
         }
 
         /// <summary>
